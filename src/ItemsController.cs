@@ -117,8 +117,13 @@ public class ItemsController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Opens the "BuyBooster" popup, on popup layer 2.
+	/// </summary>
 	void showBuyItemMenu()
 	{
+		ControllerUI.CurrentLayer = 2;
+		GameObject.Find("BuyBooster").GetComponent<Animator>().Play("showPopup");
 	}
 
 }

@@ -1016,7 +1016,7 @@ public class Map : MonoBehaviour {
 		int score10 = 0;
 		Item item = null;
 		foreach (Item t in combo.items) {
-			if (t.staySquare != null && t.staySquare.jellyType > JellyType.Null) {
+			if (t.staySquare != null && t.staySquare.jellyType > SquareJellyType.No) {
 				score10 += 1000;
 			}
 			score10 += 200;
@@ -1203,7 +1203,7 @@ public class Map : MonoBehaviour {
 						int ssx = 0;
 						GameObject ama = null;
 						foreach (Item anc in combo.items) {
-							if (anc.staySquare != null && anc.staySquare.jellyType > JellyType.Null) {
+							if (anc.staySquare != null && anc.staySquare.jellyType > SquareJellyType.No) {
 								ssx += scoreUnitJelly;
 							}
 							ssx += scoreUnit;

@@ -54,7 +54,14 @@ public class managerMusic : MonoBehaviour {
 		}
 	
 	}
+	/// <summary>
+	/// The sound button: flips the sound setting, stores it under "bgMusic" (0 is on) and applies it.
+	/// </summary>
 	public void soundSetting(){
+		flag_sound = !flag_sound;
+		PlayerPrefs.SetInt("bgMusic", flag_sound ? 0 : 1);
+		km = 1;
+		OnChangeMusicSetting();
 	}
 
 

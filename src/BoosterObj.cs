@@ -1,0 +1,5 @@
+[System.Serializable]
+public class BoosterObj
+{
+	public Booster type;
+}

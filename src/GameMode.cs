@@ -1,0 +1,6 @@
+public enum GameMode
+{
+	Score,
+	Score_BlockTarget,
+	Fall_Fruit
+}

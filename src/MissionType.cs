@@ -1,0 +1,6 @@
+public enum MissionType
+{
+	Score,
+	Fruit1,
+	Fruit2
+}

@@ -17,6 +17,7 @@ public static class Program
   press <object>               NGUI's press on an object (items are Item<row>-<col>, cells Square<row>-<col>)
   message <object> <method> [<button>]   a button message, with the button object as its argument
   trigger <object> <collider>  the collider enters the object's trigger
+  leave <object> <collider>    the collider leaves it
   gui click <x> <y> | gui type <x> <y> <text>   the immediate-mode GUI, for one frame
   notify <text>                a push notification arrives
   print                        the screen as text
@@ -85,7 +86,8 @@ public static class Program
 				Find(w[1]).SendMessage(w[2], w.Length > 3 ? Find(w[3]) : null);
 				break;
 			case "trigger":
-				Find(w[1]).SendMessage("OnTriggerEnter", Find(w[2]).GetComponent<Collider>());
+			case "leave":
+				Find(w[1]).SendMessage(w[0] == "trigger" ? "OnTriggerEnter" : "OnTriggerExit", Find(w[2]).GetComponent<Collider>());
 				break;
 			case "gui click":
 				GUI.QueueClick(float.Parse(w[2]), float.Parse(w[3]));
@@ -124,7 +126,7 @@ public static class Program
 	/// <summary>The widgets of every active object, the board as a grid, then what the GUI drew.</summary>
 	public static void Print()
 	{
-		Console.WriteLine("== " + Application.loadedLevelName + " at " + Time.time + " s");
+		Console.WriteLine("== " + Application.loadedLevelName + " at " + Time.time.ToString("0.00") + " s");
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
 		{
 			if (t.name == "MapItem" || t.name == "MapEdit")
@@ -132,7 +134,7 @@ public static class Program
 				PrintBoard(t.name == "MapItem" ? Map.Instance.squares : MapEditor.Instance.squares);
 				continue;
 			}
-			if (t.parent != null && (t.parent.GetComponent<UIGrid>() != null || t.parent.name == "MapItem" || t.parent.name == "MapEdit"))
+			if (UnderGridOrBoard(t.parent))
 				continue;
 			string line = Describe(t);
 			if (t.GetComponent<UIGrid>() != null)
@@ -143,6 +145,11 @@ public static class Program
 		}
 		foreach (string control in GUI.drawn)
 			Console.WriteLine("gui " + control);
+	}
+
+	static bool UnderGridOrBoard(Transform t)
+	{
+		return t != null && (t.GetComponent<UIGrid>() != null || t.name == "MapItem" || t.name == "MapEdit" || UnderGridOrBoard(t.parent));
 	}
 
 	static string Describe(Transform t)

@@ -16,7 +16,7 @@ public abstract class GameTest : IDisposable
 
 	protected StringWriter log = new StringWriter();
 	TextWriter console = Console.Out;
-	List<int> levels = new List<int>();
+	protected List<int> levels = new List<int>();
 
 	protected GameTest()
 	{
@@ -67,6 +67,7 @@ public abstract class GameTest : IDisposable
 	/// first, end at board row 1 and start at column 1; a cell is written as the example prints it: an
 	/// item ("b." blue, "r|" a red four_vertical, "gx", "p5", "of", "1." fruit1) or a square ("__" an
 	/// empty cell, "TT", "c2", "##"), then "v" for a drop-fruit cell, "L" for a lock or a jelly level.
+	/// A fruit level's goal is every fruit1 on the board.
 	/// </summary>
 	protected int Level(GameMode mode, int moves, int score, params string[] rows)
 	{
@@ -95,6 +96,8 @@ public abstract class GameTest : IDisposable
 				level.map[row * Map.maxCol + col] = type + (char.IsDigit(mark) ? 100 * (mark - '0') : 0);
 			}
 		}
+		if (mode == GameMode.Fall_Fruit)
+			level.AmoutFruit1 = level.ListSquareDefault.FindAll(d => d.type == ItemType.fruit1).Count;
 		level.save();
 		levels.Add(level.Level);
 		return GamePlay.currentLevel = level.Level;

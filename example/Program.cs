@@ -10,7 +10,9 @@ using UnityEngine;
 public static class Program
 {
 	const string Help = @"commands:
-  load <scene> [editor]        Loading, MainMenu, SelectLevel, PlayGame (editor: the level editor)
+  load <scene> [editor] [<level>]   Loading, MainMenu, SelectLevel, PlayGame (editor: the level editor;
+                               level: the level to play, else the one the level select chose)
+  boosters <Booster>...        the boosters a pre-level screen would pick (ItemFive, ItemFourX, ItemFish)
   frames <n> | seconds <s>     run the frame loop (a frame is 0.02 s of game time)
   key <KeyCode>                hold a key for one frame (Escape, K, P, S)
   click                        the left mouse button, for one frame
@@ -52,11 +54,18 @@ public static class Program
 		switch (w[0] + (w.Length > 1 && w[0] == "gui" ? " " + w[1] : ""))
 		{
 			case "load":
-				Scenes.editor = w.Length > 2 && w[2] == "editor";
+				Scenes.editor = w.Contains("editor");
+				int level;
+				if (int.TryParse(w.Last(), out level))
+					GamePlay.currentLevel = level;
 				if (Engine.scenes.ContainsKey(w[1]))
 					Engine.Load(w[1]);
 				else
 					Console.WriteLine("no scene " + w[1]);
+				break;
+			case "boosters":
+				foreach (string name in w.Skip(1))
+					Config.BoosterSelectLevel.Add((Booster)Enum.Parse(typeof(Booster), name));
 				break;
 			case "frames":
 				for (int i = int.Parse(w[1]); i > 0; i--)

@@ -606,7 +606,7 @@ public class Map : MonoBehaviour {
 
 	/// <summary>
 	/// Handles a swap between two specials. Each branch is chosen by the pair of combo types
-	/// (four_vertical and normal are treated as the same kind here), fires the combined effect, and
+	/// (a four either way and normal are treated as the same kind here), fires the combined effect, and
 	/// uses one move. The branches run in order, so a five paired with an x takes the 5-x branch
 	/// before the 5-4 branch is tested.
 	/// </summary>
@@ -625,7 +625,7 @@ public class Map : MonoBehaviour {
 
 			LevelData.LimitMove --;
 		}
-		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical) && (GamePlay.Instance.itemMove2.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical)) {
+		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_horizontal) && (GamePlay.Instance.itemMove2.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_horizontal)) {
 			Debug.Log ("super 4 - 4");
 			bCombo = true;
 			SoundEffect.Instance.PlaySoundRandom (SoundEffect.Explosion);
@@ -679,7 +679,7 @@ public class Map : MonoBehaviour {
 			
 			LevelData.LimitMove --;
 		}
-		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.five || GamePlay.Instance.itemMove2.typeCombo == ComboType.five) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
+		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.five || GamePlay.Instance.itemMove2.typeCombo == ComboType.five) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
 			Debug.Log ("super 5 - 4");
 			SoundEffect.Instance.PlaySoundRandom(SoundEffect.set);
 			bCombo = true;
@@ -691,7 +691,7 @@ public class Map : MonoBehaviour {
 
 			LevelData.LimitMove --;
 		}
-		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.x || GamePlay.Instance.itemMove2.typeCombo == ComboType.x) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
+		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.x || GamePlay.Instance.itemMove2.typeCombo == ComboType.x) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
 				Debug.Log ("super 4 - x");
 				bCombo = true;
 				SoundEffect.Instance.PlaySoundRandom(SoundEffect.ExpBig);
@@ -720,7 +720,7 @@ public class Map : MonoBehaviour {
 				}
 				return;
 		}
-		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.fish || GamePlay.Instance.itemMove2.typeCombo == ComboType.fish) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
+		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.fish || GamePlay.Instance.itemMove2.typeCombo == ComboType.fish) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove1.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_vertical || GamePlay.Instance.itemMove2.typeCombo == ComboType.four_horizontal || GamePlay.Instance.itemMove1.typeCombo == ComboType.normal || GamePlay.Instance.itemMove2.typeCombo == ComboType.normal)) {
 				Debug.Log ("super 4 - fish");
 				bCombo = true;
 				
@@ -1025,7 +1025,7 @@ public class Map : MonoBehaviour {
 		bool isRemoveItem = false;
 		for (int i = combo.items.Count - 1; i >= 0; i--) {
 			if (combo.items[i] == GamePlay.Instance.itemMove1 || combo.items[i] == GamePlay.Instance.itemMove2) {
-				if (combo.items[i].typeCombo == ComboType.normal || combo.items[i].typeCombo == ComboType.four_vertical) {
+				if (combo.items[i].typeCombo == ComboType.normal || combo.items[i].typeCombo == ComboType.four_vertical || combo.items[i].typeCombo == ComboType.four_horizontal) {
 					Instance.StartCoroutine(combo.items[i].staySquare.EatFourItemButThis(combo.items[i].typeCombo));
 				}
 				else if (combo.items[i].typeCombo == ComboType.x) {

@@ -36,6 +36,19 @@ public class SpecialsTest : GameTest
 	}
 
 	[Fact]
+	public void AFourSwappedIntoANewRunFiresItsLineAndStaysAndTheBoardRefills()
+	{
+		Level(GameMode.Score, 5, 100000, Top, "b. o. r. g. b.", "r. g. y- o. r.", "y. y. o. y. b.");
+		Load("PlayGame");
+		Run(2);
+		Swap(1, 3, 2, 3, 0.36f);
+		Assert.Null(Cell(1, 5).item);
+		Assert.Equal(ComboType.four_horizontal, Cell(1, 3).item.typeCombo);
+		Run(3);
+		Assert.True(Map.Instance.squares.TrueForAll(s => !s.CanMoveItemIn()));
+	}
+
+	[Fact]
 	public void AFiveSwappedWithAnItemClearsEveryItemOfItsColour()
 	{
 		Level(GameMode.Score, 5, 100000, Top, "b. o. r. g. b.", "r. p5 g. o. r.", "b. o. r. g. b.");
@@ -53,6 +66,7 @@ public class SpecialsTest : GameTest
 	[InlineData("p5", "gx", "super 5 - x", 4)]
 	[InlineData("p5", "g|", "super 5 - 4", 4)]
 	[InlineData("p|", "gx", "super 4 - x", 4)]
+	[InlineData("p-", "gx", "super 4 - x", 4)]
 	[InlineData("p|", "gf", "super 4 - fish", 4)]
 	[InlineData("px", "gf", "super x - fish", 4)]
 	[InlineData("p5", "gf", "super five - fish", 4)]

@@ -148,7 +148,7 @@ public static class Program
 			string line = Describe(t);
 			if (t.GetComponent<UIGrid>() != null)
 				foreach (Transform button in t)
-					line += " " + button.name + "{" + string.Join(" ", button.Cast<Transform>().Select(Describe)) + "}";
+					line += " " + button.name + "{" + string.Join(" ", button.Cast<Transform>().Select(Describe).Where(d => d != "")) + "}";
 			if (line != "")
 				Console.WriteLine(t.name + ":" + line);
 		}
@@ -167,7 +167,7 @@ public static class Program
 		if (t.GetComponent<UILabel>() != null)
 			s += " \"" + t.GetComponent<UILabel>().text + "\"";
 		if (t.GetComponent<UISprite>() != null)
-			s += " [" + t.GetComponent<UISprite>().spriteName + "]";
+			s += " [" + t.GetComponent<UISprite>().spriteName + "]" + (t.GetComponent<UISprite>().height > 0 ? " height " + t.GetComponent<UISprite>().height : "");
 		if (t.GetComponent<UITexture>() != null && t.GetComponent<UITexture>().mainTexture != null)
 			s += " <" + t.GetComponent<UITexture>().mainTexture.name + ">";
 		if (t.GetComponent<Animator>() != null && t.GetComponent<Animator>().state != "")

@@ -73,6 +73,7 @@ namespace UnityEngine
 			if (scripts.Count == 0)
 			{
 				queue.Clear();
+				drawn.Clear();
 				return;
 			}
 			List<Event> events = new List<Event>(queue);

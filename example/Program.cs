@@ -42,6 +42,10 @@ public static class Program
 				if (!Run(words))
 					return;
 			}
+			catch (IndexOutOfRangeException)
+			{
+				Console.WriteLine("missing argument: " + line + " (help lists the commands)");
+			}
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + (e.InnerException ?? e).Message);

@@ -59,9 +59,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return ReferenceEquals(this, o); }
-		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 	}
 
 	public class Component : Object
@@ -124,8 +121,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -139,7 +134,6 @@ namespace UnityEngine
 		public Transform transform { get { return trans; } }
 		public GameObject gameObject { get { return this; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
 		{
@@ -169,8 +163,8 @@ namespace UnityEngine
 			T c = new T();
 			c.owner = this;
 			components.Add(c);
-			if (live && !Engine.loading && activeInHierarchy)
-				Engine.Wake(this);
+			if (c is Behaviour && live && !Engine.loading && activeInHierarchy)
+				Engine.Enable(c as Behaviour);
 			return c;
 		}
 
@@ -257,7 +251,7 @@ namespace UnityEngine
 				p.children.Add(this);
 		}
 
-		public Vector3 lossyScale
+		Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Multiply(parentTransform.lossyScale, localScale); }
 		}
@@ -268,7 +262,6 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : Divide(value - parentTransform.position, parentTransform.lossyScale); }
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string n) { return children.Find(c => c.name == n); }
 		public Transform FindChild(string n) { return Find(n); }
@@ -306,18 +299,12 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
+	/// <summary>A blank image.</summary>
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
+		public Texture2D(int width, int height) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -340,9 +327,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color
@@ -490,7 +474,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 
 		/// <summary>A prefab the host registered, or the file under Resources/ with any extension: an image
-		/// gives a blank texture of its size, a sound a silent clip, text a TextAsset.</summary>
+		/// gives a blank texture, a sound a silent clip, text a TextAsset.</summary>
 		public static Object Load(string path)
 		{
 			Object prefab;
@@ -519,9 +503,7 @@ namespace UnityEngine
 			switch (Path.GetExtension(file))
 			{
 				case ".png":
-					// A PNG's header holds its width and height (big-endian) at bytes 16 and 20.
-					byte[] b = File.ReadAllBytes(file);
-					o = new Texture2D(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]);
+					o = new Texture2D(1, 1);
 					break;
 				case ".wav":
 					o = new AudioClip();
@@ -583,20 +565,22 @@ namespace UnityEngine
 		internal static void Wake(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
-			{
-				Behaviour b = c as Behaviour;
-				if (b == null || !go.activeInHierarchy)
-					continue;
-				if (!b.awoken)
-				{
-					b.awoken = true;
-					Send(b, "Awake");
-				}
-				Send(b, "OnEnable");
-			}
+				if (c is Behaviour && go.activeInHierarchy)
+					Enable((Behaviour)c);
 			foreach (Transform child in go.transform)
 				if (child.gameObject.activeInHierarchy)
 					Wake(child.gameObject);
+		}
+
+		/// <summary>Awake the first time, then OnEnable.</summary>
+		internal static void Enable(Behaviour b)
+		{
+			if (!b.awoken)
+			{
+				b.awoken = true;
+				Send(b, "Awake");
+			}
+			Send(b, "OnEnable");
 		}
 
 		static MethodInfo Method(Component c, string message)

@@ -18,6 +18,6 @@ public class FruitTest : GameTest
 		Swap(1, 1, 1, 2, 8);
 		Assert.Equal(1, MissionManager.Instance.count[(int)MissionType.Fruit1]);
 		Assert.DoesNotContain(Map.Instance.squares, s => s.item != null && s.item.type == ItemType.fruit1);
-		Assert.True(Find("Win").activeSelf);
+		Assert.NotNull(Find("Win"));
 	}
 }

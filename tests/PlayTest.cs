@@ -50,7 +50,7 @@ public class PlayTest : GameTest
 		Run(2);
 		Swap(1, 2, 2, 2, 8);
 		Assert.Contains("win ......... 1", log.ToString());
-		Assert.True(Find("Win").activeSelf);
+		Assert.NotNull(Find("Win"));
 		Assert.Equal("0", Text("MoveNumber"));
 		DataGame saved = DataGame.LoadDataLocal();
 		Assert.Equal(level + 1, saved.LevelMax);

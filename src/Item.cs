@@ -111,8 +111,8 @@ public class Item {
 			Map.Instance.StartCoroutine(CombineFish(ComboType.normal));
 			return;
 		}
-		if (square != null && (typeCombo == ComboType.four_horizontal || typeCombo == ComboType.four_vertical || typeCombo == ComboType.x)) {
-			Map.Instance.StartCoroutine(Square.EatSquares(typeCombo == ComboType.x ? square.GetSquaresAround(1, 1) : typeCombo == ComboType.four_horizontal ? square.GetSquaresAround(0, Map.maxCol) : square.GetSquaresAround(Map.maxRow, 0), this));
+		if (square != null) {
+			Map.Instance.StartCoroutine(Square.EatSquares(square.GetReach(typeCombo), this));
 		}
 		if (typeCombo == ComboType.five) {
 			Map.Instance.StartCoroutine(EatFiveItem(getItemsEqua(this, false), this));

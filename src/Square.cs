@@ -208,20 +208,31 @@ public class Square {
 	}
 
 	/// <summary>
+	/// What a special on this square clears: a four its row or column, an x the squares around it; none
+	/// for the others.
+	/// </summary>
+	public List<Square> GetReach (ComboType type) {
+		if (type == ComboType.four_horizontal) {
+			return GetSquaresAround(0, Map.maxCol);
+		}
+		if (type == ComboType.four_vertical) {
+			return GetSquaresAround(Map.maxRow, 0);
+		}
+		if (type == ComboType.x) {
+			return GetSquaresAround(1, 1);
+		}
+		return new List<Square>();
+	}
+
+	/// <summary>
 	/// A four in a new run fires its line and stays (as the new special); a plain item fires nothing.
 	/// </summary>
 	public IEnumerator EatFourItemButThis (ComboType type) {
-		if (type == ComboType.four_horizontal) {
-			return EatSquares(GetSquaresAround(0, Map.maxCol), item);
-		}
-		if (type == ComboType.four_vertical) {
-			return EatSquares(GetSquaresAround(Map.maxRow, 0), item);
-		}
-		return EatSquares(new List<Square>(), item);
+		return EatSquares(GetReach(type), item);
 	}
 
 	public IEnumerator EatComboXButThis () {
-		return EatSquares(GetSquaresAround(1, 1), item);
+		return EatSquares(GetReach(ComboType.x), item);
 	}
 
 	/// <summary>

@@ -106,13 +106,11 @@ public class Item {
 		if (square != null) {
 			square.ClearItem(this);
 			DestroySquareNeighbor(square);
+			Map.Instance.StartCoroutine(Square.EatSquares(square.GetReach(typeCombo), this));
 		}
 		if (typeCombo == ComboType.fish) {
 			Map.Instance.StartCoroutine(CombineFish(ComboType.normal));
 			return;
-		}
-		if (square != null) {
-			Map.Instance.StartCoroutine(Square.EatSquares(square.GetReach(typeCombo), this));
 		}
 		if (typeCombo == ComboType.five) {
 			Map.Instance.StartCoroutine(EatFiveItem(getItemsEqua(this, false), this));

@@ -23,11 +23,12 @@ public class ControllerUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A level's button, named "Level" and its number. A level above LevelMax is locked.
+	/// A level's button, named "Level" and its number. A level above LevelMax is locked, and a level
+	/// without a level file in the game (DataGame.LevelsTxt) starts nothing either.
 	/// </summary>
 	public void levelButtonHandler (GameObject button) {
 		int level = int.Parse(button.name.Substring("Level".Length));
-		if (level <= DataGame.Instance.LevelMax) {
+		if (level <= DataGame.Instance.LevelMax && DataGame.Instance.LevelsTxt.Exists(obj => obj.Level == level)) {
 			xpo1 = GameObject.Find("map_20").transform.position;
 			xpo2 = GameObject.Find("map_40").transform.position;
 			xpo3 = GameObject.Find("map_60").transform.position;

@@ -77,6 +77,10 @@ public class SelectLevelTest : GameTest
 		Find("ControllerUI").SendMessage("levelButtonHandler", Find("Level4"));
 		Engine.Frame();
 		Assert.Equal("SelectLevel", Application.loadedLevelName);
+		DataGame.Instance.LevelMax = 4;
+		Find("ControllerUI").SendMessage("levelButtonHandler", Find("Level4"));
+		Engine.Frame();
+		Assert.Equal("SelectLevel", Application.loadedLevelName);
 		Find("map_20").transform.position = new Vector3(-600, 0, 0);
 		Find("ControllerUI").SendMessage("levelButtonHandler", Find("Level3"));
 		Engine.Frame();

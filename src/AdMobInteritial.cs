@@ -56,8 +56,10 @@ public class AdMobInteritial : MonoBehaviour {
 
 	public void ShowFullAds(){
 		AdMob.requestInterstital("YOUR_ANDROID_INTERSTITIAL_ID", "YOUR_IOS_INTERSTITIAL_ID");
-		// Short wait before the first readiness check, since the request was only just made.
-		StartCoroutine(ShowAdmobFull(0.1f));
+		// Short wait before the first readiness check, since the request was only just made. A
+		// chain still polling for an earlier call is stopped first, so one call shows one ad.
+		StopCoroutine("ShowAdmobFull");
+		StartCoroutine("ShowAdmobFull", 0.1f);
 	}
 	IEnumerator ShowAdmobFull(float time){
 		yield return new WaitForSeconds (time);
@@ -74,8 +76,9 @@ public class AdMobInteritial : MonoBehaviour {
 				StartCoroutine(GameInit.increaseCoins(1));
 			}
 		}else{
-			// Not ready yet, so it checks again every second, with no limit on retries.
-			StartCoroutine(ShowAdmobFull(1f));
+			// Not ready yet, so it checks again every second until it shows or the next
+			// ShowFullAds stops it.
+			StartCoroutine("ShowAdmobFull", 1f);
 		}
 	}
 

@@ -192,7 +192,7 @@ public class ControlMap : MonoBehaviour {
 	
 	void Update () {
 		//onclick button back
-			if(Input.GetKey(KeyCode.Escape)){
+			if(Input.GetKeyDown(KeyCode.Escape)){
 				
 				// Popups are open only while a "popup" collider is inside the trigger. In that
 				// case Escape hides the popups instead of changing scene.

@@ -18,7 +18,9 @@ public class ItemsController : MonoBehaviour {
 		// Clear the active power-up so none carries over from an earlier scene.
 		DataGame.currentItemOnPlay = Booster.No;
 
-		arrBoosterTest = new List<BoosterObj>();
+		// The list set in the inspector is kept; only an unset one becomes empty.
+		if (arrBoosterTest == null)
+			arrBoosterTest = new List<BoosterObj>();
 		ShowList( arrBoosterTest);
 
 	}

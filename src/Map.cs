@@ -128,10 +128,10 @@ public class Map : MonoBehaviour {
 			listItemShow.Remove(tempType);
 		}
 		
-		// The inequality reduces to listItemShow.Count > MaxItem - 2 * mustHave. Example: with
-		// MaxItem 5 and one must-have type, five types remain in the pool and it is trimmed to 3,
-		// so the final list holds 4 types.
-		while (listItemShow.Count - listItemMustHave.Count > LevelData.MaxItem - listItemMustHave.Count) {
+		// The pool is trimmed to MaxItem less the must-have types. Example: with MaxItem 5 and one
+		// must-have type, five types remain in the pool and it is trimmed to 4, so the final list
+		// holds 5 types.
+		while (listItemShow.Count > 0 && listItemShow.Count + listItemMustHave.Count > LevelData.MaxItem) {
 			listItemShow.RemoveAt(0);
 		}
 		
@@ -152,8 +152,6 @@ public class Map : MonoBehaviour {
 		}
 		
 		StartCoroutine(GenItems());
-		
-		GamePlay.Instance.BlockInput(false);
 	}
 	
 	//Set start X,Y sao cho nam o giua
@@ -348,8 +346,12 @@ public class Map : MonoBehaviour {
         yield return new WaitForSeconds(1f);
 		
 		//Gen Item and co mix
+		// Input opens once the opening board is settled: now when it holds no run, else at the
+		// refill's end.
 		if (!bStart) {
-			CheckCombine();
+			if (!CheckCombine()) {
+				GamePlay.Instance.BlockInput(false);
+			}
 		}
         bStart = true;
 	}
@@ -437,9 +439,7 @@ public class Map : MonoBehaviour {
 		foreach (ItemType listItem in listItemShow) {
 			bool temp = true;
 			
-			// The checks use col > 1 and row > 1, so the neighbour in column 0 or row 0 is never
-			// compared.
-			if (col > 1) {
+			if (col > 0) {
 				Square sqleft = GetSquare(row, col - 1);
 				if (checkItemCheck(sqleft) && sqleft.item.type == listItem) {
 					temp = false;
@@ -453,7 +453,7 @@ public class Map : MonoBehaviour {
 				}
 			}
 
-			if (row > 1) {
+			if (row > 0) {
 				Square squp = GetSquare(row - 1, col);
 				if (checkItemCheck(squp) && squp.item.type == listItem) {
 					temp = false;
@@ -508,9 +508,8 @@ public class Map : MonoBehaviour {
 	
 	/// <summary>
 	/// Returns a type that would not form three in a row with the squares already filled. Only up
-	/// to two types back on the row or column and up to two forward on the row are checked. The row
-	/// and column lookups share the same variables, so when row &gt;= 1 the column entries replace
-	/// the row entries. Up to three re-rolls try to avoid repeating the last type picked. If fewer
+	/// to two types back on the row or column and up to two forward on the row are checked. Up to
+	/// three re-rolls try to avoid repeating the last type picked. If fewer
 	/// than two types are safe, any type from the pool is returned.
 	/// </summary>
 	private ItemType GenItemTypeAfterCheckNear(List<ItemType> listItem, int row, int col) {
@@ -534,15 +533,15 @@ public class Map : MonoBehaviour {
 		}
 		
 		if (row - 2 >= 0) {
-			pre2 = GetSquare(row - 2, col);
+			pre2Col = GetSquare(row - 2, col);
 		}
 		
 		if (row - 1 >= 0) {
-			pre1 = GetSquare(row - 1, col);
+			pre1Col = GetSquare(row - 1, col);
 		}
 		
 		foreach (ItemType it in listItem) {
-			if (isCombo(pre2, it, pre1) || isCombo(pre1, it, next1) || isCombo(next1, it, next2)) {
+			if (isCombo(pre2, it, pre1) || isCombo(pre1, it, next1) || isCombo(next1, it, next2) || isCombo(pre2Col, it, pre1Col)) {
 				continue;
 			}
 			itemSafe.Add(it);
@@ -913,6 +912,13 @@ public class Map : MonoBehaviour {
 							break;
 						}
 					}
+					// A run that reaches the last column ends with the loop, not in the else.
+					if (items.Count >= 3) {
+						Combine c = new Combine();
+						c.AddItems(items);
+						list.Add(c);
+						col = maxCol - 1;
+					}
 				}
 			}
 		}
@@ -940,6 +946,12 @@ public class Map : MonoBehaviour {
 							row = next - 1;
 							break;
 						}
+					}
+					if (items.Count >= 3) {
+						Combine c = new Combine();
+						c.AddItems(items);
+						list.Add(c);
+						row = maxRow - 1;
 					}
 				}
 			}

@@ -646,9 +646,8 @@ public class MapEditor : MonoBehaviour {
 							int y = startY + (height + space2) * r;
 							int w = width;
 							int h = height;
-							// The fallback is a blank 1x1 texture when no TextureItemChoose id
-							// matches the item type.
-							Texture2D temp = new Texture2D(1,1);
+							// No picture when no TextureItemChoose id matches the item type.
+							Texture2D temp = null;
 							foreach(SmartTexture item in TextureItemChoose){
 								if(item.id == (int)dataMap.ListChooseItem[xIndex].type){
 									temp = item.texture;
@@ -801,7 +800,7 @@ public class MapEditor : MonoBehaviour {
 			
 				//booster
 				GUI.Label(new Rect(0,450,80,20),"Booster:");	
-				isboosterPlay = GUI.Toggle(new Rect(0,470,80,20),!isboosterPlay,"LV/Play");
+				isboosterPlay = GUI.Toggle(new Rect(0,470,80,20),isboosterPlay,"LV/Play");
 			
 				Booster tempBoosterChoose;
 				BoosterObj tempTTT;
@@ -929,7 +928,7 @@ public class MapEditor : MonoBehaviour {
 				GUI.skin.button.normal.background = toolNormal;
 				GUI.skin.button.hover.background = toolHover;
 			
-				dataMap.isTutorial = GUI.Toggle(new Rect(0,500,80,20),!dataMap.isTutorial,"Tutorial");
+				dataMap.isTutorial = GUI.Toggle(new Rect(0,500,80,20),dataMap.isTutorial,"Tutorial");
 				
 				if(dataMap.isTutorial)
 				{

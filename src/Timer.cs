@@ -61,11 +61,11 @@ public class Timer : MonoBehaviour {
 		}
 		
 		int timeCheck = 0;
-		// Elapsed seconds over at most one midnight. For example, 23:50 to 00:05 gives 300 + 86400
-		// - 85800 = 900.
+		// Elapsed seconds over any number of midnights. For example, 23:50 to 00:05 the next day
+		// gives 300 + 86400 - 85800 = 900.
 		if (DateTime.Compare (time.Date, oldDay.Date) == 1) {
 			timeCheck = time.Hour * 3600 + time.Minute * 60 + time.Second + 
-				24 * 3600 - (oldDay.Hour * 3600 + oldDay.Minute * 60 + oldDay.Second);
+				(time.Date - oldDay.Date).Days * 24 * 3600 - (oldDay.Hour * 3600 + oldDay.Minute * 60 + oldDay.Second);
 		} else {
 			timeCheck = time.Hour * 3600 + time.Minute * 60 + time.Second -
 				oldDay.Hour * 3600 - oldDay.Minute * 60 - oldDay.Second;
@@ -91,8 +91,8 @@ public class Timer : MonoBehaviour {
 		int countTime = 900 - timeCheck % 900;
 		
 		heart_text.transform.GetComponent<UILabel> ().text = hp.ToString ();
-		time_text.transform.GetComponent<UILabel> ().text = (countTime / 60).ToString () + ":" + (countTime % 60).ToString ();
+		time_text.transform.GetComponent<UILabel> ().text = (countTime / 60).ToString () + ":" + (countTime % 60).ToString ("00");
 		
-		labelTime.transform.GetComponent<UILabel> ().text = (countTime / 60).ToString () + ":" + (countTime % 60).ToString ();
+		labelTime.transform.GetComponent<UILabel> ().text = (countTime / 60).ToString () + ":" + (countTime % 60).ToString ("00");
 	}
 }

@@ -24,9 +24,11 @@ public class UnityAdsImplement : MonoBehaviour {
 		
 		ShowOptions ops= new ShowOptions();
 		ops.pause = true;
-		// Runs for every result, skipped or failed too, so the coins are always granted.
+		// Coins only for a video watched to the end, not for one skipped or failed.
 		ops.resultCallback = (result)=>{
-			addCoinsToPlayer();
+			if (result == ShowResult.Finished) {
+				addCoinsToPlayer();
+			}
 			Debug.Log (result.ToString());
 		};
 		Advertisement.Show(null, ops);

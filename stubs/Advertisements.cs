@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads 1.x (UnityEngine.Advertisements): no ad network is reached. It logs each call,
-// and a video that is shown reports at once that it was watched to the end.
+// and a video that is shown reports at once how it ended: watched to the end unless a test sets result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -16,6 +16,7 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isSupported { get { return true; } }
 		public static bool allowPrecache;
+		public static ShowResult result = ShowResult.Finished;
 
 		public static void Initialize(string appId) { Debug.Log("Unity Ads: initialized " + appId); }
 
@@ -23,7 +24,7 @@ namespace UnityEngine.Advertisements
 		{
 			Debug.Log("Unity Ads: video shown");
 			if (options != null && options.resultCallback != null)
-				options.resultCallback(ShowResult.Finished);
+				options.resultCallback(result);
 		}
 	}
 }

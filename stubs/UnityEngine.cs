@@ -87,9 +87,19 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Stops nothing: Unity stops by name only coroutines that were started by name, and the
-		/// game starts every coroutine with an IEnumerator.</summary>
-		public void StopCoroutine(string methodName) { }
+		/// <summary>Starts this script's method of that name with one argument, as a coroutine that
+		/// StopCoroutine(methodName) can stop.</summary>
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, new object[] { value }));
+			c.methodName = methodName;
+			return c;
+		}
+
+		/// <summary>Stops this script's coroutines that were started by that name; as in Unity, one
+		/// started with an IEnumerator is not stopped.</summary>
+		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -99,6 +109,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float wakeAt;
+		internal string methodName;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -404,7 +415,6 @@ namespace UnityEngine
 		internal static bool mouse;
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse; }
 	}
 
@@ -637,7 +647,7 @@ namespace UnityEngine
 			{
 				if (c.owner == null || !c.owner.gameObject.activeInHierarchy)
 					coroutines.Remove(c);
-				else if (c.wakeAt <= Time.time + 0.0001f && !Step(c))
+				else if (coroutines.Contains(c) && c.wakeAt <= Time.time + 0.0001f && !Step(c))
 					coroutines.Remove(c);
 			}
 			GUI.Run(Running().Where(b => Method(b, "OnGUI") != null).ToList(), b => Send(b, "OnGUI"));

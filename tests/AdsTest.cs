@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>Jobs 9 and 10: coins from ads, and push notifications.</summary>
@@ -12,13 +13,21 @@ public class AdsTest : GameTest
 		Load("MainMenu");
 		Assert.Contains("AdMob: banner", log.ToString());
 		Find("AdMob").SendMessage("ShowFullAds");
+		Find("AdMob").SendMessage("ShowFullAds");
 		Run(0.2f);
+		Assert.Equal(1, DataGame.LoadDataLocal().Store.Gold);
+		AdMob.requestInterstital("", "");	// an ad ready later, that no call asks to show
+		Run(1.1f);
 		Assert.Equal(1, DataGame.LoadDataLocal().Store.Gold);
 		Load("PlayGame");
 		Find("AdMob").SendMessage("ShowFullAds");
 		Run(0.2f);
 		Assert.Equal(6, DataGame.LoadDataLocal().Store.Gold);
 		Load("SelectLevel");
+		Advertisement.result = ShowResult.Skipped;
+		Find("UnityAds").SendMessage("btnEarnCoins");
+		Advertisement.result = ShowResult.Finished;
+		Assert.Equal(6, DataGame.LoadDataLocal().Store.Gold);
 		Find("UnityAds").SendMessage("btnEarnCoins");
 		Assert.Equal(11, DataGame.LoadDataLocal().Store.Gold);
 	}

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +11,11 @@ public class BoosterTest : GameTest
 	[Fact]
 	public void ABoosterNotInTheStoreOpensTheBuyPopupOneThatIsPicksItAndTheDestroyBoosterClearsThePressedItem()
 	{
-		Load("PlayGame");
+		Scenes.editor = false;
+		Engine.Load("PlayGame");
+		Find("ItemsController").GetComponent<ItemsController>().arrBoosterTest = new List<BoosterObj> { new BoosterObj { type = Booster.ItemAddMove } };
 		Run(2);
+		Assert.Equal(Booster.ItemAddMove, Object.FindObjectsOfType<BoosterPrefab>().Single().booster);
 		Button("Item_1");
 		Assert.Equal("showPopup", Find("BuyBooster").GetComponent<Animator>().state);
 		Assert.Equal(2, ControllerUI.CurrentLayer);

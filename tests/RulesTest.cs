@@ -12,6 +12,7 @@ public class RulesTest : GameTest
 	[InlineData("b. b5 b. r.", 0)]
 	[InlineData("b. TT b. b.", 0)]
 	[InlineData("b. b. b.L r.", 600)]
+	[InlineData("r. g. y. o. g. r. o. b. b. b.", 600)]
 	public void OnlyThreeMatchableItemsInALineMakeARun(string row, int score)
 	{
 		Level(GameMode.Score, 5, 100000, "r. g. y. o.", "g. o. r. g.", row);
@@ -113,6 +114,11 @@ public class RulesTest : GameTest
 		Assert.Equal(Booster.ItemFish, LevelData.ListBoosterSelectLevel.Single().type);
 		Assert.Equal(Booster.ItemAddMove, LevelData.ListBoosterPlay.Single().type);
 		Assert.Equal(6, LevelData.ListSquareTutorial.Single().col);
+
+		GamePlay.currentLevel = 990;
+		Load("PlayGame");
+		Assert.Equal(4, Map.Instance.listItemShow.Count);
+		Assert.Contains(ItemType.green, Map.Instance.listItemShow);
 	}
 
 	[Fact]

@@ -19,8 +19,9 @@ public class ItemsController : MonoBehaviour {
 		DataGame.currentItemOnPlay = Booster.No;
 
 		// The list set in the inspector is kept; only an unset one becomes empty.
-		if (arrBoosterTest == null)
+		if(arrBoosterTest == null){
 			arrBoosterTest = new List<BoosterObj>();
+		}
 		ShowList( arrBoosterTest);
 
 	}

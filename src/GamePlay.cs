@@ -88,7 +88,7 @@ public class GamePlay : MonoBehaviour {
 		} else if (Map.Instance.CheckCombine()) {
 			LevelData.LimitMove--;
 		} else {
-			Map.Instance.teest(itemMove2);
+			Map.Instance.SwapBack(itemMove2);
 		}
 	}
 

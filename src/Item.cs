@@ -133,13 +133,13 @@ public class Item {
 	/// Fruits, uneatable items and specials keep their place in a reshuffle.
 	/// </summary>
 	public bool ItemNoRegen () {
-		return typeCombo != ComboType.normal || !ItemNoEat();
+		return typeCombo != ComboType.normal || !ItemCanEat();
 	}
 
 	/// <summary>
 	/// True for an item that runs can take: one of the six colours.
 	/// </summary>
-	public bool ItemNoEat () {
+	public bool ItemCanEat () {
 		return (int)type < 6;
 	}
 
@@ -223,7 +223,7 @@ public class Item {
 	}
 
 	Item FishTarget () {
-		List<Item> items = getItemsEqua(null, false).FindAll(other => other.ItemNoEat() && other.typeCombo == ComboType.normal);
+		List<Item> items = getItemsEqua(null, false).FindAll(other => other.ItemCanEat() && other.typeCombo == ComboType.normal);
 		return items.Count == 0 ? null : items[Random.Range(0, items.Count)];
 	}
 

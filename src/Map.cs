@@ -107,25 +107,23 @@ public class Map : MonoBehaviour {
 		// MaxItem can never drop a type the layout depends on.
 		List<ItemType> listItemMustHave = new List<ItemType>();
 		foreach(SquareItemDefault sid in LevelData.ListSquareDefault) {
-			bool temp = true;
+			bool isNew = true;
 			if ((int)(sid.type) >= 6) {
 				continue;
 			}
 			foreach(ItemType it in listItemMustHave) {
 				if (it == sid.type) {
-					temp = false;
+					isNew = false;
 					break;
 				}
 			}
-			if (temp) {
+			if (isNew) {
 				listItemMustHave.Add(sid.type);
 			}
 		}
 		
 		foreach (ItemType it in listItemMustHave) {
-			ItemType tempType = it;
-			ItemType tt = listItemShow.Find(type => type == tempType);
-			listItemShow.Remove(tempType);
+			listItemShow.Remove(it);
 		}
 		
 		// The pool is trimmed to MaxItem less the must-have types. Example: with MaxItem 5 and one
@@ -289,8 +287,8 @@ public class Map : MonoBehaviour {
 		// spawned items, the random index would fail on an empty list.
 		bool intant = false;
 		while (Config.BoosterSelectLevel.Count > 0) {
-			Booster temp = Config.BoosterSelectLevel[0];
-			if (temp == Booster.ItemFive) {
+			Booster booster = Config.BoosterSelectLevel[0];
+			if (booster == Booster.ItemFive) {
 				Config.booster = Booster.No;
 				Item item = listItemOther[Random.Range(0, listItemOther.Count)];
 				item.typeCombo = ComboType.five;
@@ -298,7 +296,7 @@ public class Map : MonoBehaviour {
 
 				item.ChangeImg();
 			}
-			else if (temp == Booster.ItemFish) {
+			else if (booster == Booster.ItemFish) {
 				Config.booster = Booster.No;
 				for (int i = 0; i < 3; i++) {
 					Item item = listItemOther[Random.Range(0, listItemOther.Count)];
@@ -307,7 +305,7 @@ public class Map : MonoBehaviour {
 					listItemOther.Remove(item);
 				}
 			}
-			else if (temp == Booster.ItemFourX) {
+			else if (booster == Booster.ItemFourX) {
 				Item item = listItemOther[Random.Range(0, listItemOther.Count)];
 				item.typeCombo = ComboType.x;
 				item.ChangeImg();
@@ -340,7 +338,7 @@ public class Map : MonoBehaviour {
                 listItemOther.Remove(item);
 			}
 			
-			Config.BoosterSelectLevel.Remove(temp);
+			Config.BoosterSelectLevel.Remove(booster);
 		}
 
         yield return new WaitForSeconds(1f);
@@ -437,37 +435,37 @@ public class Map : MonoBehaviour {
 		List<ItemType> listChooseNear = new List<ItemType>();
 		
 		foreach (ItemType listItem in listItemShow) {
-			bool temp = true;
+			bool isSafe = true;
 			
 			if (col > 0) {
 				Square sqleft = GetSquare(row, col - 1);
 				if (checkItemCheck(sqleft) && sqleft.item.type == listItem) {
-					temp = false;
+					isSafe = false;
 				}
 			}
 
 			if (col < maxCol - 1) {
 				Square sqright = GetSquare(row, col + 1);
 				if (checkItemCheck(sqright) && sqright.item.type == listItem) {
-					temp = false;
+					isSafe = false;
 				}
 			}
 
 			if (row > 0) {
 				Square squp = GetSquare(row - 1, col);
 				if (checkItemCheck(squp) && squp.item.type == listItem) {
-					temp = false;
+					isSafe = false;
 				}
 			}
 
 			if (row < maxRow - 1) {
 				Square sqdown = GetSquare(row + 1, col);
 				if (checkItemCheck(sqdown) && sqdown.item.type == listItem) {
-					temp = false;
+					isSafe = false;
 				}
 			}
 			
-			if (temp) {
+			if (isSafe) {
 				listChooseNear.Add(listItem);
 			}
 		}
@@ -495,9 +493,6 @@ public class Map : MonoBehaviour {
 		Item item = new Item(type1, row, col);
 		
 		
-		for (int i = maxRow - 1; i >= 0; i--) {
-			Square sq = Instance.GetSquare(i, col);
-		}
 		float posY1 = 500 - square.PositionY;
 
 		item.SetPosition(new Vector3(square.PositionX, square.PositionY + posY1, square.PositionZ));
@@ -598,7 +593,7 @@ public class Map : MonoBehaviour {
 	public Square GetSquare(int row,int col){
 		return squares[row*maxCol+col];
 	}
-	public void teest(Item neighbor){
+	public void SwapBack(Item neighbor){
 		GamePlay.Instance.itemMove1.RestoreMoveItem (neighbor);
 		GamePlay.Instance.BlockInput (false);
 	}
@@ -617,7 +612,7 @@ public class Map : MonoBehaviour {
 			SoundEffect.Instance.PlaySoundRandom(SoundEffect.cb);
 			GamePlay.Instance.itemMove2.typeCombo = ComboType.normal;
 			Instance.StartCoroutine(GamePlay.Instance.itemMove1.EatFiveItem(GamePlay.Instance.itemMove1.getItemsEqua(null,false), GamePlay.Instance.itemMove1));
-			teest(neighbor);
+			SwapBack(neighbor);
 			//Score super combine 5:5
 			int score = 100000;
 			showScoreAdd (GamePlay.Instance.itemMove1.staySquare.squareObject.transform.localPosition, GamePlay.Instance.itemMove1.staySquare.squareObject.transform.parent, score,GamePlay.Instance.itemMove1.type);
@@ -670,7 +665,6 @@ public class Map : MonoBehaviour {
 			Debug.Log ("super 5 - x");
 			bCombo = true;
 			SoundEffect.Instance.PlaySoundRandom(SoundEffect.set);
-			Item itemFive = (GamePlay.Instance.itemMove1.typeCombo == ComboType.five ? GamePlay.Instance.itemMove1 : GamePlay.Instance.itemMove2);
 			Item itemX = (GamePlay.Instance.itemMove1.typeCombo == ComboType.x ? GamePlay.Instance.itemMove1 : GamePlay.Instance.itemMove2);
 			
 			List<Item> itemsEqua =  GamePlay.Instance.itemMove1.getItemsEqua(itemX, true);
@@ -682,7 +676,6 @@ public class Map : MonoBehaviour {
 			Debug.Log ("super 5 - 4");
 			SoundEffect.Instance.PlaySoundRandom(SoundEffect.set);
 			bCombo = true;
-			Item itemFive = (GamePlay.Instance.itemMove1.typeCombo == ComboType.five ? GamePlay.Instance.itemMove1 : GamePlay.Instance.itemMove2);
 			Item item = (GamePlay.Instance.itemMove1.typeCombo != ComboType.five ? GamePlay.Instance.itemMove1 : GamePlay.Instance.itemMove2);
 			
 			List<Item> itemsEqua =  GamePlay.Instance.itemMove1.getItemsEqua(item,true);
@@ -779,14 +772,14 @@ public class Map : MonoBehaviour {
 		else if ((GamePlay.Instance.itemMove1.typeCombo == ComboType.fish || GamePlay.Instance.itemMove2.typeCombo == ComboType.fish) && (GamePlay.Instance.itemMove1.typeCombo == ComboType.five || GamePlay.Instance.itemMove2.typeCombo == ComboType.five)) {
 				Debug.Log ("super five - fish");
 				bCombo = true;
-				teest(neighbor);
+				SwapBack(neighbor);
 				
 				LevelData.LimitMove --;
 				return;
 		}
 		else if (GamePlay.Instance.itemMove1.typeCombo == ComboType.fish && GamePlay.Instance.itemMove2.typeCombo == ComboType.fish) {
 			Debug.Log ("super fish - fish");
-			teest(neighbor);
+			SwapBack(neighbor);
 		}
 	}
 	
@@ -795,7 +788,7 @@ public class Map : MonoBehaviour {
 	/// </summary>
 	public IEnumerator CheckFallFruit1() {
 		Debug.Log("....");
-		bool falff = false;
+		bool fall = false;
 		Instance.stackRegen ++;
 		int row = 0, col;
 		for (col = 0; col < maxCol; col++) {
@@ -807,13 +800,13 @@ public class Map : MonoBehaviour {
 						
 						if (sq.item.type == ItemType.fruit1) {
 							MissionManager.Instance.AddScore(1, MissionType.Fruit1);
-							falff = true;
+							fall = true;
 
 							print("bos");
 						}
 						else if (sq.item.type == ItemType.fruit2) {
 							MissionManager.Instance.AddScore(1, MissionType.Fruit2);
-							falff = true;
+							fall = true;
 						}
 						showScoreAdd(sq.squareObject.transform.localPosition, sq.squareObject.transform.parent, Instance.scoreUnitFruit,ItemType.fruit1);
 						
@@ -826,7 +819,7 @@ public class Map : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.5f);
 			Instance.stackRegen --;
-			if (Instance.stackRegen == 0 && falff == true) {
+			if (Instance.stackRegen == 0 && fall == true) {
 				Debug.Log ("...........deo phai");
 				StartCoroutine (MoveItemReGenItem (0.25f));
 			}
@@ -893,11 +886,11 @@ public class Map : MonoBehaviour {
 					items.Clear();
 					continue;
 				}
-				if (sq.item != null && sq.item.ItemNoEat() ) {		
+				if (sq.item != null && sq.item.ItemCanEat() ) {		
 					items.Add(sq.item);
 					for (int next = col + 1; next < maxCol; next++) {
 						Square sq1 = GetSquare(row, next);
-						if (sq.item != null && sq1.item != null && sq.item.type == sq1.item.type && sq1.item.ItemNoEat() && sq1.item.typeCombo != ComboType.five) {
+						if (sq.item != null && sq1.item != null && sq.item.type == sq1.item.type && sq1.item.ItemCanEat() && sq1.item.typeCombo != ComboType.five) {
 							items.Add(sq1.item);
 						} else {
 							if (items.Count >= 3) {
@@ -930,11 +923,11 @@ public class Map : MonoBehaviour {
 					items.Clear();
 					continue;
 				}
-				if (sq.item != null && sq.item.ItemNoEat() ) {
+				if (sq.item != null && sq.item.ItemCanEat() ) {
 					items.Add(sq.item);
 					for (int next = row + 1; next < maxRow; next++) {
 						Square sq1 = GetSquare(next, col);
-						if (sq1.item != null && sq.item.type == sq1.item.type && sq1.item.ItemNoEat() && sq1.item.typeCombo != ComboType.five) {
+						if (sq1.item != null && sq.item.type == sq1.item.type && sq1.item.ItemCanEat() && sq1.item.typeCombo != ComboType.five) {
 							items.Add(sq1.item);
 						} else {
 							if (items.Count >= 3) {
@@ -1025,13 +1018,13 @@ public class Map : MonoBehaviour {
 	/// </summary>
 	public void removeItemInCombineHozAndVer(Combine combo) {
 		bool isRemove = true;
-		int score10 = 0;
+		int score = 0;
 		Item item = null;
 		foreach (Item t in combo.items) {
 			if (t.staySquare != null && t.staySquare.jellyType > SquareJellyType.No) {
-				score10 += 1000;
+				score += 1000;
 			}
-			score10 += 200;
+			score += 200;
 		}
 		int itemScoreCombo = combo.items.Count;
 		bool isRemoveItem = false;
@@ -1081,7 +1074,7 @@ public class Map : MonoBehaviour {
 		}
 
 		if (item != null) {
-			showScoreAdd (item.itemObject.gameObject.transform.localPosition, item.itemObject.gameObject.transform.parent, score10, item.type);
+			showScoreAdd (item.itemObject.gameObject.transform.localPosition, item.itemObject.gameObject.transform.parent, score, item.type);
 		}
 	}
 	
@@ -1091,12 +1084,12 @@ public class Map : MonoBehaviour {
 	/// the type has none, so ScoreColor must not be empty.
 	/// </summary>
 	public void showScoreAdd (Vector3 tran, Transform parent, int score, ItemType typeColor) {
-		GameObject adde = (GameObject)Instantiate(Resources.Load("Prefabs/Score"));
-		adde.name = "lon";
-		adde.transform.parent = parent;
-		adde.transform.localPosition = tran + new Vector3(0, 0, -1);
-		adde.transform.localScale = new Vector3(1, 1, 0);
-		UILabel label = adde.GetComponent<UILabel>();
+		GameObject scorePopup = (GameObject)Instantiate(Resources.Load("Prefabs/Score"));
+		scorePopup.name = "lon";
+		scorePopup.transform.parent = parent;
+		scorePopup.transform.localPosition = tran + new Vector3(0, 0, -1);
+		scorePopup.transform.localScale = new Vector3(1, 1, 0);
+		UILabel label = scorePopup.GetComponent<UILabel>();
 		label.text = "+" + score;
 		ScoreColorObj scoreObj = ScoreColor.Find(obj=>{return obj.type == typeColor;});
 
@@ -1109,9 +1102,9 @@ public class Map : MonoBehaviour {
 
 		// Moves the label by 60 * 0.002083333, about 0.125 world units, over 0.5 seconds. The
 		// label is destroyed after 0.8 seconds, once the fade has finished.
-		iTween.MoveBy(adde, new Vector3(0, 60, 0) * 0.002083333f, 0.5f);
-		iTween.FadeTo(adde, 0, 0.5f);
-		Destroy(adde, 0.8f);
+		iTween.MoveBy(scorePopup, new Vector3(0, 60, 0) * 0.002083333f, 0.5f);
+		iTween.FadeTo(scorePopup, 0, 0.5f);
+		Destroy(scorePopup, 0.8f);
 		MissionManager.Instance.AddScore(score, MissionType.Score);
 	}
 	
@@ -1152,20 +1145,20 @@ public class Map : MonoBehaviour {
 		}
 		
 		while (combines.Count > 0) {
-			int couu = 0;
+			int comboScore = 0;
 			Combine combo = combines[combines.Count - 1];
 			if (combo.items.Count == 4) {
 				Debug.Log("remove combine 4");
 				removeItemInCombineHozAndVer(combo);
 				
-				couu += scoreUnit;
+				comboScore += scoreUnit;
 				
 			}
 			else if (combo.items.Count == 5) {
 				Debug.Log("remove combine 5");
 				removeItemInCombineHozAndVer(combo);
 				
-				couu += scoreUnit;
+				comboScore += scoreUnit;
 			}
 			else {
 				for (int i = combo.items.Count - 1; i >= 0; i--) {
@@ -1176,8 +1169,8 @@ public class Map : MonoBehaviour {
 								Item item1 = combo1.items[k];
 								if (combo.items.Count > 0 && i < combo.items.Count && combo.items[i] != null) {
 									if (combo.items[i] == item1) {
-										couu += scoreUnit * 6;
-										showScoreAdd (combo.items[i].itemObject.transform.localPosition, combo.items[i].itemObject.transform.parent, couu, combo.items[i].type);
+										comboScore += scoreUnit * 6;
+										showScoreAdd (combo.items[i].itemObject.transform.localPosition, combo.items[i].itemObject.transform.parent, comboScore, combo.items[i].type);
 										
 
 										if (combo1.items[k].typeCombo != ComboType.normal) {
@@ -1194,7 +1187,7 @@ public class Map : MonoBehaviour {
 										combo1.items.RemoveAt(k);
 										combo.items.RemoveAt(i);
 										
-										couu += scoreUnit;
+										comboScore += scoreUnit;
 										break;
 									}
 								}
@@ -1205,23 +1198,22 @@ public class Map : MonoBehaviour {
 				}
 			}
 			
-			// couu stays 0 only for a plain 3-run with no crossing. Its score is shown on the
+			// comboScore stays 0 only for a plain 3-run with no crossing. Its score is shown on the
 			// middle item: scoreUnit per item, plus scoreUnitJelly on jelly, for example 3 * 200 =
 			// 600.
-			if (couu == 0) {
+			if (comboScore == 0) {
 				if (combo.items.Count == 3) {
-					Item tempp = combo.items[1];
-					if (tempp != null) {
-						int ssx = 0;
-						GameObject ama = null;
-						foreach (Item anc in combo.items) {
-							if (anc.staySquare != null && anc.staySquare.jellyType > SquareJellyType.No) {
-								ssx += scoreUnitJelly;
+					Item middle = combo.items[1];
+					if (middle != null) {
+						int score = 0;
+						foreach (Item item in combo.items) {
+							if (item.staySquare != null && item.staySquare.jellyType > SquareJellyType.No) {
+								score += scoreUnitJelly;
 							}
-							ssx += scoreUnit;
+							score += scoreUnit;
 						}
-						if(tempp.itemObject != null)
-							showScoreAdd(tempp.itemObject.transform.localPosition, tempp.itemObject.transform.parent, ssx, tempp.type);
+						if(middle.itemObject != null)
+							showScoreAdd(middle.itemObject.transform.localPosition, middle.itemObject.transform.parent, score, middle.type);
 					}
 				}
 			}
@@ -1776,20 +1768,20 @@ public class Map : MonoBehaviour {
 		}
 		
 		for (int i = 0; i < lastComboSquare.Count; i++) {
-			GameObject tiaset = Resources.Load<GameObject>("Prefabs/Lightning/Lightning Emitter");
+			GameObject lightning = Resources.Load<GameObject>("Prefabs/Lightning/Lightning Emitter");
 			if (lastComboSquare[i].item.itemObject != null) {
 				GameObject moveNumber = GameObject.Find("MoveNumber");
-				GameObject gamObj = (GameObject)Instantiate(tiaset);
-				gamObj.transform.parent = lastComboSquare[i].item.itemObject.transform.parent;
+				GameObject emitter = (GameObject)Instantiate(lightning);
+				emitter.transform.parent = lastComboSquare[i].item.itemObject.transform.parent;
 				
 				Vector3 moveV3 = moveNumber.transform.localPosition;
-				gamObj.transform.localPosition = new Vector3(moveV3.x, moveV3.y, -1);
+				emitter.transform.localPosition = new Vector3(moveV3.x, moveV3.y, -1);
 				
-				Vector3 ss = lastComboSquare[i].item.itemObject.transform.position;
+				Vector3 target = lastComboSquare[i].item.itemObject.transform.position;
 				
-				LightningBolt liyi = gamObj.GetComponent<LightningBolt>();
-				liyi.posTarget = new Vector3(ss.x, ss.y, -1);
-				Destroy(gamObj, 0.7f);
+				LightningBolt bolt = emitter.GetComponent<LightningBolt>();
+				bolt.posTarget = new Vector3(target.x, target.y, -1);
+				Destroy(emitter, 0.7f);
 				LevelData.LimitMove = 0;
 			}
 		}

@@ -87,7 +87,7 @@ public static class Scenes
 		map.m5 = pages[4];
 		map.bg1 = Obj("WorldMap");
 		map.pos1 = Obj("WorldButtons");
-		// The second layout: one world's levels, shown when ControlMap.mc is 1.
+		// The second layout: one world's levels, shown when ControlMap.layout is 1.
 		GameObject bg2 = map.bg2 = Obj("LevelMap");
 		CreateMap2 levels = Add<CreateMap2>("LevelPages", bg2);
 		levels.gameObject.AddComponent<Collider>();

@@ -21,13 +21,13 @@ public class ControlMap : MonoBehaviour {
 	//level max user pass
 	int lvMax;
 	//star user by map
-	int sao1;
-	int sao2;
-	int sao3;
-	int sao4;
-	int sao5;
+	int stars1;
+	int stars2;
+	int stars3;
+	int stars4;
+	int stars5;
 	//display
-	public static int mc;
+	public static int layout;
 	public GameObject bg1;
 	public GameObject pos1;
 	public GameObject bg2;
@@ -41,9 +41,9 @@ public class ControlMap : MonoBehaviour {
 	
 	void Awake()
 	{
-		// mc is static and survives scene loads. A value of 1 swaps in the second layout before
-		// Start runs.
-		if(mc==1){
+		// layout is static and survives scene loads. A value of 1 swaps in the second layout
+		// before Start runs.
+		if(layout==1){
 			bg1.SetActive(false);
 			pos1.SetActive(false);
 			bg2.SetActive(true);
@@ -68,7 +68,7 @@ public class ControlMap : MonoBehaviour {
 		vt5.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
 		//set status
 		kts = 1;
-		i = 1;
+		world = 1;
 		//level max user pass
 		lvMax = DataGame.Instance.LevelMax;
 		lv.text = lvMax.ToString();
@@ -77,35 +77,35 @@ public class ControlMap : MonoBehaviour {
 			StarObj star = DataGame.Instance.Star.Find((StarObj a) => {
 				return a.Level == i;
 			});
-			sao1 += star != null ? star.Amount : 0;
+			stars1 += star != null ? star.Amount : 0;
 		}
 		for (int i = 101; i < 201; i++) {
 			StarObj star = DataGame.Instance.Star.Find((StarObj a) => {
 				return a.Level == i;
 			});
-			sao2 += star != null ? star.Amount : 0;
+			stars2 += star != null ? star.Amount : 0;
 		}
 		for (int i = 201; i < 301; i++) {
 			StarObj star = DataGame.Instance.Star.Find((StarObj a) => {
 				return a.Level == i;
 			});
-			sao3 += star != null ? star.Amount : 0;
+			stars3 += star != null ? star.Amount : 0;
 		}
 		for (int i = 301; i < 401; i++) {
 			StarObj star = DataGame.Instance.Star.Find((StarObj a) => {
 				return a.Level == i;
 			});
-			sao4 += star != null ? star.Amount : 0;
+			stars4 += star != null ? star.Amount : 0;
 		}
 		for (int i = 401; i < 501; i++) {
 			StarObj star = DataGame.Instance.Star.Find((StarObj a) => {
 				return a.Level == i;
 			});
-			sao5 += star != null ? star.Amount : 0;
+			stars5 += star != null ? star.Amount : 0;
 		}
 	}
 	//map change variables
-	public static int i = 1;
+	public static int world = 1;
 	public static int kts = 1;
 	/// <summary>
 	/// The current page is chosen by whichever page collider ("m1".."m5") enters this trigger, so
@@ -114,16 +114,16 @@ public class ControlMap : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if(other.name=="m1")
 		{
-			i=1;
+			world=1;
 			if(lvMax <= 100){
 				lv.text = lvMax.ToString();
 			}else{
 				lv.text = "100";
 			}
-			starMax.text = sao1.ToString();
+			starMax.text = stars1.ToString();
 		}else if(other.name=="m2")
 		{
-			i=2;
+			world=2;
 			if(lvMax < 101){
 				lv.text = "0";
 			}else if(lvMax >= 101 && lvMax <= 200){
@@ -131,10 +131,10 @@ public class ControlMap : MonoBehaviour {
 			}else{
 				lv.text = "100";
 			}
-			starMax.text = sao2.ToString();
+			starMax.text = stars2.ToString();
 		}else if(other.name=="m3")
 		{
-			i=3;
+			world=3;
 			if(lvMax < 201){
 				lv.text = "0";
 			}else if(lvMax >= 201 && lvMax <= 300){
@@ -142,10 +142,10 @@ public class ControlMap : MonoBehaviour {
 			}else{
 				lv.text = "100";
 			}
-			starMax.text = sao3.ToString();
+			starMax.text = stars3.ToString();
 		}else if(other.name=="m4")
 		{
-			i=4;
+			world=4;
 			if(lvMax < 301){
 				lv.text = "0";
 			}else if(lvMax >= 301 && lvMax <= 400){
@@ -153,10 +153,10 @@ public class ControlMap : MonoBehaviour {
 			}else{
 				lv.text = "100";
 			}
-			starMax.text = sao4.ToString();
+			starMax.text = stars4.ToString();
 		}else if(other.name=="m5")
 		{
-			i=5;
+			world=5;
 			if(lvMax < 401){
 				lv.text = "0";
 			}else if(lvMax >= 401 && lvMax <= 500){
@@ -164,7 +164,7 @@ public class ControlMap : MonoBehaviour {
 			}else{
 				lv.text = "100";
 			}
-			starMax.text = sao5.ToString();
+			starMax.text = stars5.ToString();
 		}
 		
 		// on popup
@@ -202,21 +202,21 @@ public class ControlMap : MonoBehaviour {
 
 				AdMobInteritial.flag_Interstital = true;
 				
-				// With kts 1 the screen returns to MainMenu when mc is 0, or to SelectLevel when
-				// mc is 1. With kts 2 it always goes to SelectLevel. mc is reset to 0 after
-				// leaving so that the next visit starts with the default layout.
+				// With kts 1 the screen returns to MainMenu when layout is 0, or to SelectLevel
+				// when layout is 1. With kts 2 it always goes to SelectLevel. layout is reset to 0
+				// after leaving so that the next visit starts with the default layout.
 				if(kts == 1){
-					if(mc == 0){
+					if(layout == 0){
 						Application.LoadLevel("MainMenu");
 					}
-					if(mc == 1){
+					if(layout == 1){
 						Application.LoadLevelAsync("SelectLevel");
 					}
-					mc=0;
+					layout=0;
 				}else if(kts == 2){
 					
 					Application.LoadLevelAsync("SelectLevel");
-					mc=0;
+					layout=0;
 				}
 				}
 				else
@@ -257,26 +257,26 @@ public class ControlMap : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		//map change
-		if(i==1)
+		if(world==1)
 		{
 			vt1.mainTexture = (Texture)Resources.Load("TextureUI/map/o2");
 			vt2.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
-		}else if(i==2)
+		}else if(world==2)
 		{
 			vt1.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
 			vt2.mainTexture = (Texture)Resources.Load("TextureUI/map/o2");
 			vt3.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
-		}else if(i==3)
+		}else if(world==3)
 		{
 			vt2.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
 			vt3.mainTexture = (Texture)Resources.Load("TextureUI/map/o2");
 			vt4.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
-		}else if(i==4)
+		}else if(world==4)
 		{
 			vt3.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
 			vt4.mainTexture = (Texture)Resources.Load("TextureUI/map/o2");
 			vt5.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
-		}else if(i==5)
+		}else if(world==5)
 		{
 			vt4.mainTexture = (Texture)Resources.Load("TextureUI/map/o1");
 			vt5.mainTexture = (Texture)Resources.Load("TextureUI/map/o2");

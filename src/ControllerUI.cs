@@ -15,10 +15,10 @@ public class ControllerUI : MonoBehaviour {
 	public static Vector3 xpo5;
 
 	/// <summary>
-	/// A world's button: the screen comes back with the levels of the world in view (ControlMap.i).
+	/// A world's button: the screen comes back with the levels of the world in view (ControlMap.world).
 	/// </summary>
 	public void worldButtonHandler () {
-		ControlMap.mc = 1;
+		ControlMap.layout = 1;
 		Application.LoadLevel("SelectLevel");
 	}
 

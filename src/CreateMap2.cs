@@ -35,41 +35,41 @@ public class CreateMap2 : MonoBehaviour {
 	/// Page in view, from 1 to 5. It is static, so it is shared by every instance and keeps its
 	/// value when the scene is loaded again; the highlight starts from the last page seen.
 	/// </summary>
-	public static int ki=1;
+	public static int currentPage=1;
 	
 	/// <summary>
-	/// Buttons are built in Awake so they exist before any Start in the scene runs. ControlMap.i
+	/// Buttons are built in Awake so they exist before any Start in the scene runs. ControlMap.world
 	/// picks the world. A value outside 1 to 5 builds nothing and leaves ControllerUI.checklv and
 	/// animWin unchanged.
 	/// </summary>
 	public void Awake ()
 	{
-		if(ControlMap.i==1)
+		if(ControlMap.world==1)
 		{
 			createMap100();
 			ControllerUI.checklv=1;
 			// animWin is 2 for worlds 1 and 4 and -2 for worlds 2, 3 and 5.
 			ControllerUI.animWin=2;
 		}
-		else if(ControlMap.i==2)
+		else if(ControlMap.world==2)
 		{
 			createMap200 ();
 			ControllerUI.checklv=2;
 			ControllerUI.animWin=-2;
 		}
-		else if(ControlMap.i==3)
+		else if(ControlMap.world==3)
 		{
 			createMap300 ();
 			ControllerUI.checklv=3;
 			ControllerUI.animWin=-2;
 		}
-		else if(ControlMap.i==4)
+		else if(ControlMap.world==4)
 		{
 			createMap400 ();
 			ControllerUI.checklv=4;
 			ControllerUI.animWin=2;
 		}
-		else if(ControlMap.i==5)
+		else if(ControlMap.world==5)
 		{
 			createMap500 ();
 			ControllerUI.checklv=5;
@@ -90,8 +90,9 @@ public class CreateMap2 : MonoBehaviour {
 	{
 		// The background follows the world number; for example, world 3 loads
 		// "TextureUI/map/king3".
-		bg22.mainTexture = Resources.Load<Texture>("TextureUI/map/king" + ControlMap.i);
-		// Every indicator starts unhighlighted, and FixedUpdate then marks the page given by ki.
+		bg22.mainTexture = Resources.Load<Texture>("TextureUI/map/king" + ControlMap.world);
+		// Every indicator starts unhighlighted, and FixedUpdate then marks the page given by
+		// currentPage.
 		vt11.mainTexture = Resources.Load<Texture>("TextureUI/map/o1");
 		vt22.mainTexture = Resources.Load<Texture>("TextureUI/map/o1");
 		vt33.mainTexture = Resources.Load<Texture>("TextureUI/map/o1");
@@ -116,7 +117,7 @@ public class CreateMap2 : MonoBehaviour {
 			// Buttons are named by level number; index 20, for example, becomes "Level21".
 			go.transform.name = "Level"+(i+1);
 			go.transform.GetChild (1).GetComponent<UILabel> ().text = (i+1).ToString ();
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			// State comes from DataGame.Instance.LevelMax. Below it a level is done (button-1),
 			// equal to it is current (button-2), and above it is locked (button-3). With LevelMax
 			// 15, levels 1 to 14 are done, 15 is current and 16 upward are locked.
@@ -163,7 +164,7 @@ public class CreateMap2 : MonoBehaviour {
 				// The texture name carries the star count; Amount 3, for example, loads
 				// "TextureUI/star_3". Resources.Load returns null for a count with no such
 				// texture, leaving the slot empty.
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		// UIGrid.Reposition lays out the twenty new children. It runs once after the batch, so it
@@ -176,7 +177,7 @@ public class CreateMap2 : MonoBehaviour {
 			go.transform.localScale = new Vector3(1,1,1);
 			go.transform.name = "Level"+(i+1);
 			go.transform.GetChild (1).GetComponent<UILabel> ().text = (i+1).ToString ();
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			if(i+1<DataGame.Instance.LevelMax)
 			{
 				go.transform.GetChild (2).GetComponent<UISprite> ().spriteName="button-1";
@@ -211,7 +212,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_40").GetComponent<UIGrid>().Reposition ();
@@ -248,7 +249,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -259,7 +260,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_60").GetComponent<UIGrid>().Reposition ();
@@ -295,7 +296,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -306,7 +307,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_80").GetComponent<UIGrid>().Reposition ();
@@ -342,7 +343,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -353,7 +354,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_100").GetComponent<UIGrid>().Reposition ();
@@ -395,7 +396,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -406,7 +407,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		
@@ -443,7 +444,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -454,7 +455,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		
@@ -491,7 +492,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{ 
@@ -502,7 +503,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_60").GetComponent<UIGrid>().Reposition ();
@@ -538,7 +539,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -549,7 +550,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_80").GetComponent<UIGrid>().Reposition ();
@@ -585,7 +586,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -596,7 +597,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_100").GetComponent<UIGrid>().Reposition ();
@@ -637,7 +638,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -648,7 +649,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_20").GetComponent<UIGrid>().Reposition ();
@@ -683,7 +684,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -694,7 +695,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		
@@ -731,7 +732,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -742,7 +743,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_60").GetComponent<UIGrid>().Reposition ();
@@ -778,7 +779,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -789,7 +790,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_80").GetComponent<UIGrid>().Reposition ();
@@ -825,7 +826,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -837,7 +838,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_100").GetComponent<UIGrid>().Reposition ();
@@ -876,7 +877,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -887,7 +888,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_20").GetComponent<UIGrid>().Reposition ();
@@ -922,7 +923,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -933,7 +934,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		
@@ -970,7 +971,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -981,7 +982,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_60").GetComponent<UIGrid>().Reposition ();
@@ -1017,7 +1018,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1028,7 +1029,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_80").GetComponent<UIGrid>().Reposition ();
@@ -1065,7 +1066,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
 			
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1076,7 +1077,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_100").GetComponent<UIGrid>().Reposition ();
@@ -1117,7 +1118,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1128,7 +1129,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_20").GetComponent<UIGrid>().Reposition ();
@@ -1163,7 +1164,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1174,7 +1175,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		
@@ -1211,7 +1212,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1222,7 +1223,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_60").GetComponent<UIGrid>().Reposition ();
@@ -1258,7 +1259,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1269,7 +1270,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_80").GetComponent<UIGrid>().Reposition ();
@@ -1305,7 +1306,7 @@ public class CreateMap2 : MonoBehaviour {
 				go.GetComponent<UIButton>().disabledSprite ="button-3";
 				go.GetComponent<UIButton>().pressedSprite ="button-3";
 			}
-			UITexture ob = go.transform.GetChild (0).GetComponent<UITexture> ();
+			UITexture starTexture = go.transform.GetChild (0).GetComponent<UITexture> ();
 			
 			if(i+1<DataGame.Instance.LevelMax)
 			{
@@ -1316,7 +1317,7 @@ public class CreateMap2 : MonoBehaviour {
 				if(star!=null)
 					amount = star.Amount;
 				
-				ob.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
+				starTexture.mainTexture = Resources.Load<Texture>("TextureUI/star_"+amount);
 			}
 		}
 		GameObject.Find ("map_100").GetComponent<UIGrid>().Reposition ();
@@ -1328,63 +1329,65 @@ public class CreateMap2 : MonoBehaviour {
 		coin.text = DataGame.Instance.Store.Gold.ToString();
 	}
 	/// <summary>
-	/// A page collider tagged map20 to map100 entering this object's trigger sets ki to that page's
-	/// number, from 1 to 5. Unity sends this message only when one of the two colliders is a
-	/// trigger and at least one side has a Rigidbody. Tags outside these five leave ki unchanged.
+	/// A page collider tagged map20 to map100 entering this object's trigger sets currentPage to that
+	/// page's number, from 1 to 5. Unity sends this message only when one of the two colliders is a
+	/// trigger and at least one side has a Rigidbody. Tags outside these five leave currentPage
+	/// unchanged.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "map20") {
-			ki = 1;
+			currentPage = 1;
 		}
 		if(other.gameObject.tag == "map40")
 		{
-			ki=2;
+			currentPage=2;
 		}
 		if(other.gameObject.tag == "map60")
 		{
-			ki=3;
+			currentPage=3;
 		}
 		if(other.gameObject.tag == "map80")
 		{
-			ki=4;
+			currentPage=4;
 		}
 		if(other.gameObject.tag == "map100")
 		{
-			ki=5;
+			currentPage=5;
 		}
 	}
 	/// <summary>
-	/// The page ki gets texture o2 and its neighbours get o1. Only ki 1 resets all five indicators;
-	/// for 2 to 5, only the pages next to ki are reset, and the others keep their last texture.
+	/// The page currentPage gets texture o2 and its neighbours get o1. Only currentPage 1 resets all five
+	/// indicators; for 2 to 5, only the pages next to currentPage are reset, and the others keep their
+	/// last texture.
 	/// </summary>
 	void FixedUpdate ()
 	{
-		if (ki == 1) {
+		if (currentPage == 1) {
 			vt11.mainTexture = Resources.Load<Texture> ("TextureUI/map/o2");
 			vt22.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt33.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt44.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt55.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 		} 
-		else if(ki==2)
+		else if(currentPage==2)
 		{
 			vt11.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt22.mainTexture = Resources.Load<Texture> ("TextureUI/map/o2");
 			vt33.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 		}
-		else if(ki==3)
+		else if(currentPage==3)
 		{
 			vt22.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt33.mainTexture = Resources.Load<Texture> ("TextureUI/map/o2");
 			vt44.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 		}
-		else if(ki==4)
+		else if(currentPage==4)
 		{
 			vt33.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt44.mainTexture = Resources.Load<Texture> ("TextureUI/map/o2");
 			vt55.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 		}
-		else if(ki==5){
+		else if(currentPage==5){
 			vt44.mainTexture = Resources.Load<Texture> ("TextureUI/map/o1");
 			vt55.mainTexture = Resources.Load<Texture> ("TextureUI/map/o2");
 		}

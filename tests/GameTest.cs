@@ -25,8 +25,8 @@ public abstract class GameTest : IDisposable
 		DataGame.currentItemOnPlay = Booster.No;
 		UnityEngine.Random.seed = 1;
 		GamePlay.currentLevel = 1;
-		ControlMap.mc = 0;
-		ControlMap.i = 1;
+		ControlMap.layout = 0;
+		ControlMap.world = 1;
 		ControllerUI.CurrentLayer = 1;
 		ControllerUI.xpo1 = Vector3.zero;
 		managerMusic.flag_music = managerMusic.flag_sound = true;

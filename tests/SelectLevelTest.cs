@@ -65,7 +65,7 @@ public class SelectLevelTest : GameTest
 		DataGame.Instance.LevelMax = 3;
 		DataGame.Instance.Star.Add(new StarObj { Level = 1, Amount = 3 });
 		DataGame.Instance.Store.Gold = 42;
-		ControlMap.mc = 1;
+		ControlMap.layout = 1;
 		Load("SelectLevel");
 		Assert.Equal("button-1", Find("Level1").GetComponent<UIButton>().normalSprite);
 		Assert.Equal("star_3", Find("Level1").transform.GetChild(0).GetComponent<UITexture>().mainTexture.name);

@@ -117,8 +117,8 @@ public class MapEditor : MonoBehaviour {
 	{
 		// Centres the 11-column grid on the origin. With a square width of 80 this gives -(880/2 -
 		// 40) = -400.
-		Map.MAP_START_X = -((Square.SQUARE_WIDTH*11)/2-Square.SQUARE_WIDTH/2);
-		Map.MAP_START_Y = -((Square.SQUARE_WIDTH*11)/2-Square.SQUARE_WIDTH/2);
+		Map.MAP_START_X = -((Square.SQUARE_WIDTH*maxCol)/2-Square.SQUARE_WIDTH/2);
+		Map.MAP_START_Y = -((Square.SQUARE_WIDTH*maxRow)/2-Square.SQUARE_WIDTH/2);
 	}
 	
 	public void Update()
@@ -178,9 +178,9 @@ public class MapEditor : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// map__ must hold at least maxRow * maxCol = 121 entries, read in row-major order.
+	/// pMap must hold at least maxRow * maxCol = 121 entries, read in row-major order.
 	/// </summary>
-	public void LoadSquare(int[] map__)
+	public void LoadSquare(int[] pMap)
 	{	
 		MapEdit = GameObject.Find("MapEdit");
 		
@@ -195,7 +195,7 @@ public class MapEditor : MonoBehaviour {
 		{
 			for (int c = 0; c < maxCol ; c++) 
 			{
-				int sType = map__[r*maxCol + c];
+				int sType = pMap[r*maxCol + c];
 				
 				Square square = new Square(r,c,sType);
 				square.SetParent(MapEdit.transform);
@@ -209,17 +209,17 @@ public class MapEditor : MonoBehaviour {
 	/// If the item type is already listed with the same amount, nothing changes. If the amount
 	/// differs, the old entry is replaced with the new amount.
 	/// </summary>
-	public void AddItemChoose(ItemType tyy, int amout){		
+	public void AddItemChoose(ItemType type, int amount){		
 		bool isAdd = true;
-		foreach(ChooseItemObj chosse in dataMap.ListChooseItem)
+		foreach(ChooseItemObj item in dataMap.ListChooseItem)
 		{
-			if(chosse.type == tyy)
+			if(item.type == type)
 			{
-				if(chosse.amount!=amout)
+				if(item.amount!=amount)
 				{
 					// The list is changed inside the foreach, so the break right after is
 					// required. Going on with the loop would throw.
-					dataMap.ListChooseItem.Remove(chosse);
+					dataMap.ListChooseItem.Remove(item);
 				}else{
 					isAdd = false;	
 				}
@@ -230,7 +230,7 @@ public class MapEditor : MonoBehaviour {
 			
 		if(isAdd)
 		{
-			dataMap.ListChooseItem.Add(new ChooseItemObj(tyy,amout));
+			dataMap.ListChooseItem.Add(new ChooseItemObj(type,amount));
 			createItemChoose();
 		}
 		
@@ -260,13 +260,13 @@ public class MapEditor : MonoBehaviour {
 	/// Keeps ListSquareDefault in step with one square. The entry is added while the square has a
 	/// default item and removed when it does not.
 	/// </summary>
-	public void AddSquareDefault(Square sqq){
-		if(sqq.isItemDefault){
-			dataMap.ListSquareDefault.Add(new SquareItemDefault(sqq.row,sqq.col,sqq.ItemDefault, sqq.ItemComboDefault));
+	public void AddSquareDefault(Square square){
+		if(square.isItemDefault){
+			dataMap.ListSquareDefault.Add(new SquareItemDefault(square.row,square.col,square.ItemDefault, square.ItemComboDefault));
 		}else{
-			SquareItemDefault a = dataMap.ListSquareDefault.Find((obj)=>{return obj.row == sqq.row && obj.col == sqq.col;});
-			if(a!=null){
-				dataMap.ListSquareDefault.Remove(a);
+			SquareItemDefault itemDefault = dataMap.ListSquareDefault.Find((obj)=>{return obj.row == square.row && obj.col == square.col;});
+			if(itemDefault!=null){
+				dataMap.ListSquareDefault.Remove(itemDefault);
 			}
 		}
 	}
@@ -276,18 +276,17 @@ public class MapEditor : MonoBehaviour {
 	/// are skipped.
 	/// </summary>
 	public void LoadSquareDefault(){
-		foreach(SquareItemDefault objj in dataMap.ListSquareDefault)
+		foreach(SquareItemDefault itemDefault in dataMap.ListSquareDefault)
 		{
-			SquareItemDefault g = objj;
-			Square sq = squares.Find((obj)=>{return obj.row == g.row && obj.col == g.col;});
+			Square sq = squares.Find((obj)=>{return obj.row == itemDefault.row && obj.col == itemDefault.col;});
 			
 			if(sq!=null){
 				// Old objects are removed before the default item is set, then the visuals are
 				// rebuilt from the new state.
 				sq.RemoveAllObjects(false);
 				sq.isItemDefault = true;
-				sq.ItemDefault = g.type;
-				sq.ItemComboDefault = g.combo;
+				sq.ItemDefault = itemDefault.type;
+				sq.ItemComboDefault = itemDefault.combo;
 				sq.LoadObjects(true);
 			}
 		}
@@ -306,7 +305,7 @@ public class MapEditor : MonoBehaviour {
 	{
 		GUI.skin = tempSkin;
 		int amount_;
-		string tpppp;
+		string text;
 		
 		
 		SmartTexture[] texture_ = TextureSquare;
@@ -338,21 +337,21 @@ public class MapEditor : MonoBehaviour {
 			case GUIShow.normal:
 				GUI.BeginGroup(new Rect(0,0,Screen.width,Screen.height));
 				GUI.Box(new Rect(0,0,340,Screen.height), "Map Editer");
-				int xxx__ = 20;
-				int yyy__ = 20;
-				int xx__ = 30;
+				int cellWidth = 20;
+				int cellHeight = 20;
+				int columns = 30;
 				// Debug overlay of 20-pixel buttons, toggled with P. A click logs that button's
 				// pixel position.
-				int yy__ = Screen.height/yyy__;
+				int rows = Screen.height/cellHeight;
 				if(showXY)
 				{
-					for(int hy = 0; hy < yy__; hy ++)
+					for(int hy = 0; hy < rows; hy ++)
 					{
-						for(int wx = 0; wx < xx__; wx++)
+						for(int wx = 0; wx < columns; wx++)
 						{
-							if(GUI.Button(new Rect(wx*xxx__,hy*yyy__,xxx__,yyy__),""))
+							if(GUI.Button(new Rect(wx*cellWidth,hy*cellHeight,cellWidth,cellHeight),""))
 							{
-								Debug.Log(wx*xxx__+"-"+hy*yyy__);
+								Debug.Log(wx*cellWidth+"-"+hy*cellHeight);
 							}
 						}
 					}
@@ -605,10 +604,10 @@ public class MapEditor : MonoBehaviour {
 				GUI.skin.button.normal.background = toolNormal;
 				GUI.skin.button.hover.background = toolHover;
 				GUI.Label(new Rect(0,180,140,20),"Max Item:");	
-				tpppp = GUI.TextField(new Rect(80, 180 ,50,20), dataMap.MaxItem.ToString());
+				text = GUI.TextField(new Rect(80, 180 ,50,20), dataMap.MaxItem.ToString());
 				amount_ = 0;
 				// Max Item is held at a minimum of 1.
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(amount_ <= 1){
 						dataMap.MaxItem = 1;
 					} else if(amount_ > 1){
@@ -666,28 +665,28 @@ public class MapEditor : MonoBehaviour {
 			
 				//score star
 				GUI.Label(new Rect(0,230,140,20),"Score Star:");
-				tpppp = GUI.TextField(new Rect(80, 230 , 50, 20), dataMap.TargetStar[0].ToString());
+				text = GUI.TextField(new Rect(80, 230 , 50, 20), dataMap.TargetStar[0].ToString());
 				amount_ = 0;
 				// The first star score is held at a minimum of 1.
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(amount_ <= 0){
 						dataMap.TargetStar[0] = 1;
 					} else {
 						dataMap.TargetStar[0] = amount_;
 					}
 				}
-				tpppp = GUI.TextField(new Rect(130, 230 , 50, 20), dataMap.TargetStar[1].ToString());
+				text = GUI.TextField(new Rect(130, 230 , 50, 20), dataMap.TargetStar[1].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(dataMap.TargetStar[1] < dataMap.TargetStar[0]){
 						dataMap.TargetStar[1] = amount_;
 					} else {
 						dataMap.TargetStar[1] = amount_;
 					}
 				}
-				tpppp = GUI.TextField(new Rect(180, 230 , 50, 20), dataMap.TargetStar[2].ToString());
+				text = GUI.TextField(new Rect(180, 230 , 50, 20), dataMap.TargetStar[2].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(dataMap.TargetStar[2] < dataMap.TargetStar[1]){
 						dataMap.TargetStar[2] = amount_;
 					} else {
@@ -697,9 +696,9 @@ public class MapEditor : MonoBehaviour {
 			
 				// Limit
 				GUI.Label(new Rect(0,260,140,20),"Limit(Move/Time):");
-				tpppp = GUI.TextField(new Rect(110, 260 ,50,20), dataMap.LimitMove.ToString());
+				text = GUI.TextField(new Rect(110, 260 ,50,20), dataMap.LimitMove.ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(amount_ <= 0){
 						dataMap.LimitMove = 1;
 					} else {
@@ -711,32 +710,32 @@ public class MapEditor : MonoBehaviour {
 				GUI.Label(new Rect(10,310,140,20),"Square:");	
 				// TargetStar entries 3 to 6 hold the square, jelly, fruit and lock counts, not
 				// star scores.
-				tpppp = GUI.TextField(new Rect(55, 310 ,40,20), dataMap.TargetStar[3].ToString());
+				text = GUI.TextField(new Rect(55, 310 ,40,20), dataMap.TargetStar[3].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					dataMap.TargetStar[3] = amount_;
 				}
 			
 			
 			
 				GUI.Label(new Rect(90,310,50,20),"Jelly:");
-				tpppp = GUI.TextField(new Rect(120, 310 ,40,20), dataMap.TargetStar[4].ToString());
+				text = GUI.TextField(new Rect(120, 310 ,40,20), dataMap.TargetStar[4].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					dataMap.TargetStar[4] = amount_;
 				}
 			
 				GUI.Label(new Rect(160,310,50,20),"Fruit:");
-				tpppp = GUI.TextField(new Rect(190, 310 ,40,20), dataMap.TargetStar[5].ToString());
+				text = GUI.TextField(new Rect(190, 310 ,40,20), dataMap.TargetStar[5].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					dataMap.TargetStar[5] = amount_;
 				}
 			
 				GUI.Label(new Rect(230,310,50,20),"Lock:");
-				tpppp = GUI.TextField(new Rect(260, 310 ,40,20), dataMap.TargetStar[6].ToString());
+				text = GUI.TextField(new Rect(260, 310 ,40,20), dataMap.TargetStar[6].ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					dataMap.TargetStar[6] = amount_;
 				}
 			
@@ -744,9 +743,9 @@ public class MapEditor : MonoBehaviour {
 				{
 					GUI.Label(new Rect(0,340,140,20),"Question in Map:");	
 					GUI.Label(new Rect(0,360,140,20),"Fruit 1:");
-					tpppp = GUI.TextField(new Rect(80, 360 , 50, 20), dataMap.AmoutFruit1.ToString());
+					text = GUI.TextField(new Rect(80, 360 , 50, 20), dataMap.AmoutFruit1.ToString());
 					amount_ = 0;
-					if ( int.TryParse(tpppp, out amount_) ){	
+					if ( int.TryParse(text, out amount_) ){	
 						// Negative fruit counts become 1, while 0 is kept.
 						if(amount_ < 0){
 							dataMap.AmoutFruit1 = 1;
@@ -755,9 +754,9 @@ public class MapEditor : MonoBehaviour {
 						}
 					}
 					GUI.Label(new Rect(0,380,140,20),"Fruit 2:");
-					tpppp = GUI.TextField(new Rect(80, 380 , 50, 20), dataMap.AmoutFruit2.ToString());
+					text = GUI.TextField(new Rect(80, 380 , 50, 20), dataMap.AmoutFruit2.ToString());
 					amount_ = 0;
-					if ( int.TryParse(tpppp, out amount_) ){	
+					if ( int.TryParse(text, out amount_) ){	
 						if(amount_ < 0){
 							dataMap.AmoutFruit2 = 1;
 						} else {
@@ -769,9 +768,9 @@ public class MapEditor : MonoBehaviour {
 				if(dataMap.mode == GameMode.Score || dataMap.mode == GameMode.Score_BlockTarget)
 				{
 					GUI.Label(new Rect(0,400,80,20),"TargetScore:");
-					tpppp = GUI.TextField(new Rect(80, 400 , 50, 20), dataMap.TargetScore.ToString());
+					text = GUI.TextField(new Rect(80, 400 , 50, 20), dataMap.TargetScore.ToString());
 					amount_ = 0;
-					if ( int.TryParse(tpppp, out amount_) ){	
+					if ( int.TryParse(text, out amount_) ){	
 						// TargetScore never drops below the first star score. A value equal to it
 						// leaves the old value unchanged.
 						if(amount_ < dataMap.TargetStar[0])
@@ -786,9 +785,9 @@ public class MapEditor : MonoBehaviour {
 					}
 				}
 				GUI.Label(new Rect(0,420,80,20),"Level:");
-				tpppp = GUI.TextField(new Rect(80,420,50,20), dataMap.Level.ToString());
+				text = GUI.TextField(new Rect(80,420,50,20), dataMap.Level.ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					// Negative levels become 1, while 0 is kept. This value also picks which level
 					// LoadMap reads.
 					if(amount_ < 0){
@@ -803,7 +802,7 @@ public class MapEditor : MonoBehaviour {
 				isboosterPlay = GUI.Toggle(new Rect(0,470,80,20),isboosterPlay,"LV/Play");
 			
 				Booster tempBoosterChoose;
-				BoosterObj tempTTT;
+				BoosterObj boosterObj;
 			
 				if(!isboosterPlay)
 				{
@@ -832,9 +831,9 @@ public class MapEditor : MonoBehaviour {
 							tempBoosterChoose = (Booster)texture_[xIndex].id;
 							// A booster shows as selected while it is in the list. A click adds it
 							// if absent and removes it if present.
-							tempTTT = dataMap.ListBoosterSelectLevel.Find(obj=>obj.type == tempBoosterChoose);
+							boosterObj = dataMap.ListBoosterSelectLevel.Find(obj=>obj.type == tempBoosterChoose);
 								
-							if(tempTTT != null)	
+							if(boosterObj != null)	
 							{
 								b.normal.background = toolSelected;
 								b.hover.background = toolSelected;
@@ -848,16 +847,16 @@ public class MapEditor : MonoBehaviour {
 							{
 									
 								tempBoosterChoose = (Booster)texture_[xIndex].id;
-								tempTTT = dataMap.ListBoosterSelectLevel.Find(obj=>obj.type == tempBoosterChoose);
+								boosterObj = dataMap.ListBoosterSelectLevel.Find(obj=>obj.type == tempBoosterChoose);
 								
-								if(tempTTT==null){
-									tempTTT = new BoosterObj();
-									tempTTT.type = tempBoosterChoose;
-									dataMap.ListBoosterSelectLevel.Add(tempTTT);
+								if(boosterObj==null){
+									boosterObj = new BoosterObj();
+									boosterObj.type = tempBoosterChoose;
+									dataMap.ListBoosterSelectLevel.Add(boosterObj);
 								}
 								else
 								{
-									dataMap.ListBoosterSelectLevel.Remove(tempTTT);
+									dataMap.ListBoosterSelectLevel.Remove(boosterObj);
 								}
 							}
 						}
@@ -891,9 +890,9 @@ public class MapEditor : MonoBehaviour {
 							int h = height;
 							
 							tempBoosterChoose = (Booster)texture_[xIndex].id;
-							tempTTT = dataMap.ListBoosterPlay.Find(obj=>obj.type == tempBoosterChoose);
+							boosterObj = dataMap.ListBoosterPlay.Find(obj=>obj.type == tempBoosterChoose);
 							
-							if(tempTTT != null)	
+							if(boosterObj != null)	
 							{
 								b.normal.background = toolSelected;
 								b.hover.background = toolSelected;
@@ -907,16 +906,16 @@ public class MapEditor : MonoBehaviour {
 							{
 								
 								tempBoosterChoose = (Booster)texture_[xIndex].id;
-								tempTTT = dataMap.ListBoosterPlay.Find(obj=>obj.type == tempBoosterChoose);
+								boosterObj = dataMap.ListBoosterPlay.Find(obj=>obj.type == tempBoosterChoose);
 								
-								if(tempTTT==null){
-									tempTTT = new BoosterObj();
-									tempTTT.type = tempBoosterChoose;
-									dataMap.ListBoosterPlay.Add(tempTTT);
+								if(boosterObj==null){
+									boosterObj = new BoosterObj();
+									boosterObj.type = tempBoosterChoose;
+									dataMap.ListBoosterPlay.Add(boosterObj);
 								}
 								else
 								{
-									dataMap.ListBoosterPlay.Remove(tempTTT);
+									dataMap.ListBoosterPlay.Remove(boosterObj);
 								}
 							}
 						}
@@ -1031,9 +1030,9 @@ public class MapEditor : MonoBehaviour {
 					}
 				}
 				
-				tpppp = GUI.TextField(new Rect(50,0,50,20), amoutItemChoose.ToString());
+				text = GUI.TextField(new Rect(50,0,50,20), amoutItemChoose.ToString());
 				amount_ = 0;
-				if ( int.TryParse(tpppp, out amount_) ){	
+				if ( int.TryParse(text, out amount_) ){	
 					if(amount_ <= 0){
 						amoutItemChoose = 1;
 					} else {
@@ -1100,49 +1099,49 @@ public class MapEditor : MonoBehaviour {
 			
 				// Tutorial cells are drawn over the checkerboard with the tutorial sprite of the
 				// same parity.
-				foreach(Square sqqqq in squares)
+				foreach(Square square in squares)
 				{	
-					if(sqqqq.type.GetHashCode() <= 1) continue;
+					if(square.type.GetHashCode() <= 1) continue;
 					
-					if(sqqqq.row % 2 == 0)
+					if(square.row % 2 == 0)
 					{
-						if(sqqqq.col % 2 ==0)
+						if(square.col % 2 ==0)
 						{
-							sqqqq.squareObject.GetComponent<UISprite>().spriteName = "border_full";	
+							square.squareObject.GetComponent<UISprite>().spriteName = "border_full";	
 						}else
 						{
-							sqqqq.squareObject.GetComponent<UISprite>().spriteName = "border_full2";	
+							square.squareObject.GetComponent<UISprite>().spriteName = "border_full2";	
 						}
 					}else{
-						if(sqqqq.col % 2 ==0)
+						if(square.col % 2 ==0)
 						{
-							sqqqq.squareObject.GetComponent<UISprite>().spriteName = "border_full2";	
+							square.squareObject.GetComponent<UISprite>().spriteName = "border_full2";	
 						}else
 						{
-							sqqqq.squareObject.GetComponent<UISprite>().spriteName = "border_full";	
+							square.squareObject.GetComponent<UISprite>().spriteName = "border_full";	
 						}
 					}
 					
-					SquareTutorialObj tp = dataMap.ListSquareTutorial.Find(obj=>obj.row == sqqqq.row&&obj.col == sqqqq.col);
+					SquareTutorialObj tutorialSquare = dataMap.ListSquareTutorial.Find(obj=>obj.row == square.row&&obj.col == square.col);
 				
-					if(tp!=null)
+					if(tutorialSquare!=null)
 					{
-						if(tp.row % 2 == 0)
+						if(tutorialSquare.row % 2 == 0)
 						{
-							if(tp.col % 2 ==0)
+							if(tutorialSquare.col % 2 ==0)
 							{
-								sqqqq.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial";	
+								square.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial";	
 							}else
 							{
-								sqqqq.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial_2";	
+								square.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial_2";	
 							}
 						}else{
-							if(tp.col % 2 ==0)
+							if(tutorialSquare.col % 2 ==0)
 							{
-								sqqqq.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial_2";	
+								square.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial_2";	
 							}else
 							{
-								sqqqq.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial";	
+								square.squareObject.GetComponent<UISprite>().spriteName = "square_background_tutorial";	
 							}
 						}
 					}
@@ -1162,12 +1161,12 @@ public class MapEditor : MonoBehaviour {
 	{
 		if(guiShow == GUIShow.addSquareTutorial)
 		{
-			SquareTutorialObj tp = dataMap.ListSquareTutorial.Find(obj=>obj.row == square.row && obj.col == square.col);
-			if(tp == null)
+			SquareTutorialObj tutorialSquare = dataMap.ListSquareTutorial.Find(obj=>obj.row == square.row && obj.col == square.col);
+			if(tutorialSquare == null)
 			{
 				dataMap.ListSquareTutorial.Add(new SquareTutorialObj(square.row,square.col));
 			}else{
-				dataMap.ListSquareTutorial.Remove(tp);
+				dataMap.ListSquareTutorial.Remove(tutorialSquare);
 			}
 			return;
 		}

@@ -18,8 +18,8 @@ public class AdMobInteritial : MonoBehaviour {
 	public bool isTablet () {
 		// Screen height in inches; 3.1 or more counts as a tablet, e.g. 1920 px at 480 dpi gives 4
 		// inches.
-		float tempscreenWidth = Screen.height / Screen.dpi;
-		if (tempscreenWidth < 3.1f) {
+		float screenHeight = Screen.height / Screen.dpi;
+		if (screenHeight < 3.1f) {
 			return false;
 		} else {
 			return true;
@@ -84,7 +84,7 @@ public class AdMobInteritial : MonoBehaviour {
 
 	IEnumerator ShowAdmob(float time){
 		yield return new WaitForSeconds (time);
-		if(!flag_RemoveAds && !flag_RemoveAds && AdMob.isInterstitalReady() && flag_Interstital){
+		if(!flag_RemoveAds && AdMob.isInterstitalReady() && flag_Interstital){
 			flag_Interstital = false;
 			AdMob.displayInterstital();
 			yield return new WaitForSeconds(2);

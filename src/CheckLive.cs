@@ -38,7 +38,6 @@ public class CheckLive : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.K)) {
 			time = System.DateTime.Now;
 			string strTime = time.ToString ();
-			DateTime time1 = DateTime.Parse (strTime);
 			Debug.Log (strTime);
 
 		}
@@ -68,9 +67,9 @@ public class CheckLive : MonoBehaviour
 		double subTime = DateTime.Now.Subtract (time).TotalSeconds;
 		if (subTime >= 1200) {						
 			// One life per full 1200 s, capped at 5; e.g. 2500 s elapsed gives 2 lives.
-			int aa = (int)subTime / 1200;
-			Debug.Log (aa);
-			DataGame.Instance.Heart.Amount =( DataGame.Instance.Heart.Amount + aa <= 5) ? DataGame.Instance.Heart.Amount + aa : 5;
+			int lives = (int)subTime / 1200;
+			Debug.Log (lives);
+			DataGame.Instance.Heart.Amount =( DataGame.Instance.Heart.Amount + lives <= 5) ? DataGame.Instance.Heart.Amount + lives : 5;
 			lbLive.text = string.Empty + DataGame.Instance.Heart.Amount;
 			DataGame.Instance.Heart.Time = string.Empty;
 			DataGame.Instance.SaveDataLocal ();

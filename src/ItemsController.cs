@@ -25,9 +25,9 @@ public class ItemsController : MonoBehaviour {
 		ShowList( arrBoosterTest);
 
 	}
-	void RefreshListItem(Booster booo)
+	void RefreshListItem(Booster booster)
 	{
-		Debug.Log(booo);
+		Debug.Log(booster);
 		Debug.Log("refresh list");
 		if(Config.booster == Booster.ItemFive) 
 			setNumber("item_1",1);

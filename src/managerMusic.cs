@@ -10,16 +10,16 @@ public class managerMusic : MonoBehaviour {
 	void Start () {
 		// A stored 0 means on, and 0 is the default, so a fresh install plays audio. bgMusic
 		// drives flag_sound, setMusic drives flag_music.
-		int mstart = PlayerPrefs.GetInt("bgMusic",0);
-		int stam = PlayerPrefs.GetInt("setMusic",0);
+		int bgMusic = PlayerPrefs.GetInt("bgMusic",0);
+		int setMusic = PlayerPrefs.GetInt("setMusic",0);
 		// In MainMenu the static flags keep their earlier values, true on first load.
 		if(Application.loadedLevelName.CompareTo("MainMenu")!=0){
-			if(mstart == 0 ){
+			if(bgMusic == 0 ){
 				flag_sound = true;
 			}else {
 				flag_sound = false;
 			}
-			if(stam==0){
+			if(setMusic==0){
 				flag_music = true;
 			}else {
 				flag_music = false;

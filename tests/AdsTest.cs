@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: coins from ads, and push notifications.</summary>
+/// <summary>Coins from ads, and push notifications.</summary>
 public class AdsTest : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: boosters during play, and the test mode.</summary>
+/// <summary>Boosters during play, and the test mode.</summary>
 public class BoosterTest : GameTest
 {
 	static void Button(string name) { Find("ItemsController").SendMessage("itemButtonHandler", Find(name)); }

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the level editor.</summary>
+/// <summary>The level editor.</summary>
 public class EditorTest : GameTest
 {
 	static void Click(float x, float y)

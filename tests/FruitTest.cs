@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Job 3: fruit levels.</summary>
+/// <summary>Fruit levels.</summary>
 public class FruitTest : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: lives, in CheckLive (SelectLevel) and Timer (MainMenu).</summary>
+/// <summary>Lives, in CheckLive (SelectLevel) and Timer (MainMenu).</summary>
 public class LivesTest : GameTest
 {
 	[Theory]

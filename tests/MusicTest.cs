@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: music and sound.</summary>
+/// <summary>Music and sound.</summary>
 public class MusicTest : GameTest
 {
 	static AudioSource Audio(string name) { return Find(name).GetComponent<AudioSource>(); }

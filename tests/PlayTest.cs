@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: playing a level.</summary>
+/// <summary>Playing a level.</summary>
 public class PlayTest : GameTest
 {
 	static readonly string[] Board = { "r. g. b. r. g.", "g. b. r. g. o.", "g. r. b. b. o." };

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 and 7: the world map and the level select of the SelectLevel scene.</summary>
+/// <summary>The world map and the level select of the SelectLevel scene.</summary>
 public class SelectLevelTest : GameTest
 {
 	static void Enter(string target, string collider, string message = "OnTriggerEnter") { Find(target).SendMessage(message, Find(collider).GetComponent<Collider>()); }

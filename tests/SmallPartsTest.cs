@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: the small parts.</summary>
+/// <summary>The small parts.</summary>
 public class SmallPartsTest : GameTest
 {
 	[Fact]

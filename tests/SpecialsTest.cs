@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2: specials, super combines and level-start boosters.</summary>
+/// <summary>Specials, super combines and level-start boosters.</summary>
 public class SpecialsTest : GameTest
 {
 	const string Top = "r. g. b. o. r.";

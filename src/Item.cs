@@ -144,14 +144,14 @@ public class Item {
 	}
 
 	/// <summary>
-	/// The other items on the board of item's type, or all of them when item is null; b keeps item itself
-	/// in the list.
+	/// The other items on the board of item's type, or all of them when item is null; withItem keeps item
+	/// itself in the list.
 	/// </summary>
-	public List<Item> getItemsEqua (Item item, bool b) {
+	public List<Item> getItemsEqua (Item item, bool withItem) {
 		List<Item> items = new List<Item>();
 		foreach (Square square in Map.Instance.squares) {
 			Item other = square.item;
-			if (other != null && other != this && (item == null || other.type == item.type) && (b || other != item)) {
+			if (other != null && other != this && (item == null || other.type == item.type) && (withItem || other != item)) {
 				items.Add(other);
 			}
 		}

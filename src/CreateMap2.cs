@@ -1356,9 +1356,9 @@ public class CreateMap2 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// The page currentPage gets texture o2 and its neighbours get o1. Only currentPage 1 resets all five
-	/// indicators; for 2 to 5, only the pages next to currentPage are reset, and the others keep their
-	/// last texture.
+	/// The page currentPage gets texture o2 and its neighbours get o1. Only currentPage 1 resets all
+	/// five indicators; for 2 to 5, only the pages next to currentPage are reset, and the others keep
+	/// their last texture.
 	/// </summary>
 	void FixedUpdate ()
 	{

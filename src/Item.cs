@@ -144,8 +144,8 @@ public class Item {
 	}
 
 	/// <summary>
-	/// The other items on the board of item's type, or all of them when item is null; withItem keeps item
-	/// itself in the list.
+	/// The other items on the board of item's type, or all of them when item is null; withItem keeps
+	/// item itself in the list.
 	/// </summary>
 	public List<Item> getItemsEqua (Item item, bool withItem) {
 		List<Item> items = new List<Item>();

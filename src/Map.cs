@@ -232,7 +232,7 @@ public class Map : MonoBehaviour {
 	
 	/// <summary>
 	/// First fill. Preset items are placed first, then every square that can still take an item
-	/// gets a random one. The input that LoadMap unblocked is blocked again here, and bStart stays
+	/// gets a random one. Input is blocked here until the opening board is settled, and bStart stays
 	/// false until the opening match check has run.
 	/// </summary>
 	IEnumerator GenItems() {
